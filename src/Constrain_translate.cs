@@ -1,0 +1,100 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Constrain_translate : MonoBehaviour
+{
+  public Transform target;
+  public bool Rotation;
+  public bool RotX;
+  public bool RotY;
+  public bool RotZ;
+  public bool Position;
+  public bool PosX;
+  public bool PosY;
+  public bool PosZ;
+
+  public Constrain_translate()
+  {
+    Rotation = true;
+    RotX = true;
+    RotY = true;
+    RotZ = true;
+    Position = true;
+    PosX = true;
+    PosY = true;
+    PosZ = true;
+  }
+
+  public virtual void Update()
+  {
+    bool cj = true;
+    // Rotation set forces all three axis flags on, and clearing any axis flag clears Rotation, so
+    // the master flag reflects all axes only.
+    if (Rotation == cj)
+    {
+      RotX = true;
+      RotY = true;
+      RotZ = true;
+    }
+    if (!RotX || !RotY || !RotZ) Rotation = false;
+    if (RotX == cj)
+    {
+      // Copies raw quaternion components one at a time, not angles; a partial copy gives a
+      // non-normalized quaternion that Unity normalizes on assignment.
+      var _value_ = target.rotation.x;
+      var _rot_ = transform.localRotation;
+      _rot_.x = _value_;
+      transform.localRotation = _rot_;
+    }
+    if (RotY == cj)
+    {
+      var _value_ = target.rotation.y;
+      var _rot_ = transform.localRotation;
+      _rot_.y = _value_;
+      transform.localRotation = _rot_;
+    }
+    if (RotZ == cj)
+    {
+      var _value_ = target.rotation.z;
+      var _rot_ = transform.localRotation;
+      _rot_.z = _value_;
+      transform.localRotation = _rot_;
+    }
+    // Position and its axis flags follow the same master rule as Rotation.
+    if (Position == cj)
+    {
+      PosX = true;
+      PosY = true;
+      PosZ = true;
+    }
+    if (!PosX || !PosY || !PosZ) Position = false;
+    if (PosX == cj)
+    {
+      // The target's local position is written into this object's world position, so both match
+      // only when the target's parent sits at the origin without rotation or scale.
+      var _value_ = target.localPosition.x;
+      var _pos_ = transform.position;
+      _pos_.x = _value_;
+      transform.position = _pos_;
+    }
+    if (PosY == cj)
+    {
+      var _value_ = target.localPosition.y;
+      var _pos_ = transform.position;
+      _pos_.y = _value_;
+      transform.position = _pos_;
+    }
+    if (PosZ == cj)
+    {
+      var _value_ = target.localPosition.z;
+      var _pos_ = transform.position;
+      _pos_.z = _value_;
+      transform.position = _pos_;
+    }
+  }
+
+  public virtual void Main()
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// The axis that MirrorRotation mirrors.
+public enum MirrorAxis
+{
+  X,
+  Y,
+  Z
+}

@@ -685,7 +685,7 @@ public class ControlGPS : MonoBehaviour
 			// part of the way to the target.
 			prevSpeed = calculateAvgSpeed;
 			// The distance is recomputed only when lastData differs from the stored fix. The
-			// previous fix and altitude are shifted back first.
+			// previous fix is shifted back first.
 			if (!first && !RuntimeServices.EqualityOperator(currentLi, Input.location.lastData))
 			{
 				lastD = d;
@@ -695,7 +695,6 @@ public class ControlGPS : MonoBehaviour
 				lat2 = lastLi.latitude;
 				lon1 = currentLi.longitude;
 				lon2 = lastLi.longitude;
-				prevAlt = currAlt;
 				currAlt = currentLi.altitude;
 				q1 = lat1 * 0.017453292f;
 				q2 = lat2 * 0.017453292f;
@@ -730,7 +729,8 @@ public class ControlGPS : MonoBehaviour
 			{
 				calculateAvgSpeed = Mathf.Lerp(prevSpeed, d, Time.deltaTime);
 			}
-			float smoothedAlt = Mathf.Lerp(prevAlt, currAlt, Time.deltaTime);
+			// prevAlt keeps the shown altitude, which eases toward the last fix's.
+			float smoothedAlt = prevAlt = Mathf.Lerp(prevAlt, currAlt, Time.deltaTime);
 			// The displayed speed is clamped to 0..1228 and rounded to a whole number.
 			TextHolder[2].text = RuntimeServices.op_Addition(string.Empty, Mathf.Round(Mathf.Clamp(calculateAvgSpeed, 0f, 1228f)));
 			// siActual 0 and 2 (m/s, km/h) show altitude in metres. 4 and 6 (ft/s, mph) convert it

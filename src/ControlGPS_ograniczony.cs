@@ -887,7 +887,6 @@ public class ControlGPS_ograniczony : MonoBehaviour
                     this.lat2 = this.lastLi.latitude;
                     this.lon1 = this.currentLi.longitude;
                     this.lon2 = this.lastLi.longitude;
-                    this.prevAlt = this.currAlt;
                     this.currAlt = this.currentLi.altitude;
                     // 0.0174532924 is pi / 180, degrees to radians, as the trigonometric functions
                     // expect.
@@ -937,9 +936,9 @@ public class ControlGPS_ograniczony : MonoBehaviour
                          }
                     }
                }
-               // Blends only a fraction of the way from the previous altitude fix toward the new
-               // one per step, so the display eases in.
-               float altitude = Mathf.Lerp(this.prevAlt, this.currAlt, Time.deltaTime);
+               // Blends a fraction of the way from the shown altitude toward the last fix's per
+               // step, so the display eases in.
+               float altitude = this.prevAlt = Mathf.Lerp(this.prevAlt, this.currAlt, Time.deltaTime);
                this.TextHolder[2].text = string.Empty + Mathf.Round(this.calculateAvgSpeed);
                // Indices 0 and 2 are m/s and km/h, so altitude is shown in metres; the imperial
                // units switch it to feet.

@@ -1,0 +1,172 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+// One test a job of the full dashboard (ControlGPS), through the example's scene.
+public class FullTests : Play
+{
+  public FullTests() => Load("full");
+
+  [Fact]
+  public void F1_SpeedIsTheDistanceBetweenFixesOverTheirGapAndEasesIn()
+  {
+    Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 0.5");
+    // 0.001 degrees of latitude are 111.2 m; in 1 s that is 400.3 km/h.
+    Assert.Equal(400.3f, Main<ControlGPS>().d, 0.1f);
+    int early = int.Parse(Text("Speed"));
+    Do("wait 1");
+    Assert.InRange(early, 100, int.Parse(Text("Speed")) - 1);
+    Assert.InRange(int.Parse(Text("Speed")), 250, 400);
+  }
+
+  [Fact]
+  public void F2_AltitudeEasesToTheFixInMetresOrFeet()
+  {
+    Do("wait 1", "fix 0 0 100", "wait 10");
+    Assert.Equal("100", Text("Altitude"));
+    Do("fix 0 0 150", "wait 0.5");
+    Assert.InRange(int.Parse(Text("Altitude")), 101, 149);
+    Do("wait 20");
+    Assert.Equal(("150", "m"), (Text("Altitude"), Text("AltitudeUnit")));
+    Do("swipe SI 0 10", "wait 0.1");
+    Assert.Equal(("492", "ft"), (Text("Altitude"), Text("AltitudeUnit")));
+  }
+
+  [Fact]
+  public void F3_HeadingFollowsTheTrueOrTheMagneticNorth()
+  {
+    Do("heading 90 100", "wait 4");
+    Assert.Equal(("260°", "S\nGeo"), (Text("Heading"), Text("HeadingType")));
+    Do("tap Compass", "wait 4");
+    Assert.Equal(("270°", "S\nMagnetic"), (Text("Heading"), Text("HeadingType")));
+  }
+
+  [Fact]
+  public void F4_LeanTurnsBendPivotAndShowsItsSize()
+  {
+    Do("tilt 0.2", "wait 3");
+    Assert.Equal(18f, At("Bend Pivot").localEulerAngles.y, 0.1f);
+    Assert.Equal("18°", Text("Lean"));
+    Do("tilt -0.1", "wait 3");
+    Assert.Equal(351f, At("Bend Pivot").localEulerAngles.y, 0.1f);
+    Assert.Equal("9°", Text("Lean"));
+  }
+
+  [Fact]
+  public void F5_StopwatchCountsAFixedStepAndGoesOnFromAPause()
+  {
+    Do("swipe Stoper 10 0", "wait 1");
+    Assert.Equal("00:00:00:51", Text("Stopwatch"));
+    Do("swipe StoperHUD 10 0", "wait 1");
+    Assert.Equal("00:00:00:52", Text("Stopwatch"));
+    Do("swipe Stoper 10 0", "pause", "wait 0.5", "resume");
+    // Resuming sets the counters to the clock's hours, minutes, seconds and milliseconds apart.
+    var control = Main<ControlGPS>();
+    Assert.InRange(control.day * 3600000 + control.hour * 60000 + control.minute * 1000 + control.second, 500, 999);
+  }
+
+  [Fact]
+  public void F6_UnitSwipesStepAndWrapBothWays()
+  {
+    Do("wait 0.1");
+    Assert.Equal("km/h", Text("Unit"));
+    Do("swipe SI 0 10", "swipe spdHUD 0 10");
+    Assert.Equal("mph", Text("Unit"));
+    Do("swipe altHUD 0 10");
+    Assert.Equal(("m/s", 1f), (Text("Unit"), Main<ControlGPS>().s1));
+    Do("swipe SI 0 -10");
+    Assert.Equal(("mph", 2.23704f), (Text("Unit"), Main<ControlGPS>().s1));
+  }
+
+  [Fact]
+  public void F7_LanguageTogglesTheLabelsClockAndPosition()
+  {
+    Do("key Menu", "wait 2.5", "tap Jezyk Cube");
+    Assert.Equal(("Exit?", "Settings"), (Text("Question"), Text("Settings")));
+    Assert.StartsWith(DateTime.Now.DayOfWeek + ", ", Text("Clock"));
+    Assert.StartsWith("Lat: ", Text("Position"));
+    Do("tap Jezyk Cube");
+    Assert.Equal(("Wyjść?", "Ustawienia"), (Text("Question"), Text("Settings")));
+    Assert.StartsWith("Szer: ", Text("Position"));
+  }
+
+  [Fact]
+  public void F8_ClockShowsWeekdayTimeWithABlinkingColonAndDate()
+  {
+    Do("key Menu", "wait 2.5", "tap Jezyk Cube");
+    var clock = Regex.Match(Text("Clock"), @"^(\w+), \d\d:\d\d([: ])(\d\d)\n(\d+) (\w+) (\d{4})$");
+    Assert.True(clock.Success, Text("Clock"));
+    Assert.Equal(int.Parse(clock.Groups[3].Value) % 2 == 0 ? ":" : " ", clock.Groups[2].Value);
+    var now = DateTime.Now;
+    Assert.Equal(now.DayOfWeek + " " + now.Day + " " + now.Year, clock.Groups[1] + " " + clock.Groups[4] + " " + clock.Groups[6]);
+  }
+
+  [Fact]
+  public void F9_PositionShowsTheLastFix()
+  {
+    Do("wait 1", "fix 52.25 -21.5 0", "wait 0.1");
+    Assert.Equal("Szer: 52.25\nDł: -21.5", Text("Position"));
+  }
+
+  [Fact]
+  public void F10_ClimbAndAccelerationRefreshOnceASecond()
+  {
+    Do("wait 1", "fix 0 0 100", "wait 1.5", "fix 0 0 110", "wait 0.2");
+    Assert.Equal("100 m/s", Text("Climb"));
+    Do("wait 1");
+    Assert.Equal("10 m/s", Text("Climb"));
+    Assert.EndsWith(" m/s²   Limit", Text("Acceleration"));
+  }
+
+  [Fact]
+  public void F11_HudCubeMirrorsHudsPivotWithAnAnimation()
+  {
+    Do("key Menu", "wait 2.5", "tap HUD Cube");
+    Assert.InRange(At("Huds Pivot").localScale.x, -0.99f, 0.99f);
+    Do("wait 2.2");
+    Assert.Equal(-1f, At("Huds Pivot").localScale.x);
+    Assert.Equal(-2f, At("altHUD").position.x, 0.001f);
+  }
+
+  [Fact]
+  public void F12_MenuPickerAndExitQuestionOpenCloseAndQuit()
+  {
+    Do("key Menu", "wait 2.5");
+    Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
+    Do("tap Color Cube", "wait 2.5");
+    Assert.Equal((6.1f, 3.2f), (At("Menu Cube").position.y, At("Picker Pivot").position.y));
+    Do("tap OK Cube", "wait 1", "key Escape", "wait 2.5");
+    Assert.Equal((5.5f, 0.88f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
+    Do("tap Nie Cube", "wait 1.5");
+    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
+    Do("key Escape", "wait 2.5", "tap Tak Cube");
+    Assert.Equal("quit\n", Said);
+    Assert.Equal(LocationServiceStatus.Stopped, Input.location.status);
+  }
+
+  [Fact]
+  public void F13_GaugesGrowInWithGpsAndTheLeanGaugeAfter3s()
+  {
+    Do("wait 2.9");
+    Assert.Equal(Vector3.zero, At("Bend Angle").localScale);
+    Do("wait 2.2");
+    Assert.Equal((0.18f, 2.36f, 0.11f, 0.15f), (At("Compass").localScale.x, At("CompassHUD").localScale.y, At("AltimeterBG").localScale.z, At("Bend Angle").localScale.x));
+  }
+
+  [Fact]
+  public void F14_SpeedTapeScrollsTowardTheSpeedAndRelabels()
+  {
+    Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 1");
+    // Rising marks that pass 7 wrap to one unit below the lowest.
+    Assert.All(Enumerable.Range(0, 16), i => Assert.InRange(At("long" + i).localPosition.y, -9f, 7f));
+    Assert.NotEqual(7f, At("long0").localPosition.y);
+    Assert.All(new[] { "long3 Label", "long8 Label", "long13 Label" }, label => Assert.InRange(float.Parse(Text(label)), 0.01f, 400.3f / 50f));
+  }
+
+  [Fact]
+  public void F15_GlobeMarkerSitsAtTheFixOnARadius5Sphere()
+  {
+    Do("wait 1", "fix 52 21 0", "wait 0.1");
+    var marker = At("Marker").localPosition;
+    Assert.Equal((-2.874f, 3.940f, -1.103f), ((float)Math.Round(marker.x, 3), (float)Math.Round(marker.y, 3), (float)Math.Round(marker.z, 3)));
+  }
+}

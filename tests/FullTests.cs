@@ -156,8 +156,10 @@ public class FullTests : Play
   public void F14_SpeedTapeScrollsTowardTheSpeedAndRelabels()
   {
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 1");
-    // Rising marks that pass 7 wrap to one unit below the lowest.
-    Assert.All(Enumerable.Range(0, 16), i => Assert.InRange(At("long" + i).localPosition.y, -9f, 7f));
+    // Rising marks that pass 7 wrap to one unit below the lowest, so the tape stays whole.
+    var marks = Enumerable.Range(0, 16).Select(i => At("long" + i).localPosition.y).OrderBy(y => y).ToArray();
+    Assert.All(marks.Skip(1).Zip(marks, (upper, lower) => upper - lower), gap => Assert.InRange(gap, 0.5f, 1.5f));
+    Assert.InRange(marks[15], 6f, 7f);
     Assert.NotEqual(7f, At("long0").localPosition.y);
     Assert.All(new[] { "long3 Label", "long8 Label", "long13 Label" }, label => Assert.InRange(float.Parse(Text(label)), 0.01f, 400.3f / 50f));
   }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 // The tests share the engine stand-in's static state, so they run one at a time.
@@ -9,6 +10,7 @@ public abstract class Play : IDisposable
 {
   readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
   readonly StringWriter said = new StringWriter();
+  readonly CultureInfo culture = CultureInfo.CurrentUICulture;
 
   protected Play()
   {
@@ -33,6 +35,7 @@ public abstract class Play : IDisposable
   public void Dispose()
   {
     Phone.output = Console.Out;
+    CultureInfo.CurrentUICulture = culture;
     File.Delete(prefs);
   }
 }

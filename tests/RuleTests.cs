@@ -1,0 +1,125 @@
+using System.Globalization;
+using UnityEngine;
+
+// The rules and branches that the jobs rest on.
+public class RuleTests : Play
+{
+  static dynamic Control(string variant) => variant == "full" ? Main<ControlGPS>() : Main<ControlGPS_ograniczony>();
+
+  [Fact]
+  public void AJumpOver800ReadsZero()
+  {
+    Load("full");
+    // 0.002 degrees in 1 s is 800.6 km/h.
+    Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.002 0 0", "wait 1");
+    Assert.Equal(0f, Main<ControlGPS>().d);
+  }
+
+  [Theory]
+  [InlineData("full")]
+  [InlineData("limited")]
+  public void SpeedEasesToZeroWhenNoFixCameFor2s(string variant)
+  {
+    Load(variant);
+    Do("wait 5", "fix 0 0 0", "wait 1", "fix 0.00002 0 0", "wait 1.5");
+    Assert.NotEqual("0", Text("Speed"));
+    Do("wait 30");
+    Assert.Equal("0", Text("Speed"));
+  }
+
+  [Theory]
+  [InlineData("full")]
+  [InlineData("limited")]
+  public void StopwatchCarriesIntoTheNextFieldAndLeftSwipeResets(string variant)
+  {
+    Load(variant);
+    Do("wait 0.1");
+    var control = Control(variant);
+    control.hour = 23;
+    control.minute = 59;
+    control.second = 59;
+    Do("swipe Stoper 10 0");
+    Assert.Equal("01:00:00:00", Text("Stopwatch"));
+    Do("swipe Stoper -10 0", "wait 1");
+    Assert.Equal(("00:00:00:00", 0, 0), (Text("Stopwatch"), (int)control.day, (int)control.second));
+  }
+
+  [Theory]
+  [InlineData("pl-PL", "PL")]
+  [InlineData("ru-RU", "RU")]
+  public void TheFirstStartFollowsTheSystemLanguageThenTheStoredOne(string culture, string language)
+  {
+    CultureInfo.CurrentUICulture = new CultureInfo(culture);
+    Load("limited");
+    Do("wait 0.1");
+    Assert.Equal(language, Text("Language"));
+    Do("tap Opt", "wait 2.5", "tap Jezyk Cube");
+    Load("limited");
+    Do("wait 0.1");
+    Assert.NotEqual(language, Text("Language"));
+  }
+
+  [Fact]
+  public void FullSettingsAreReadBackAtStart()
+  {
+    Load("full");
+    Do("wait 3.5", "swipe SI 0 10", "tap Compass", "key Menu", "wait 2.5", "tap Jezyk Cube", "tap HUD Cube");
+    Load("full");
+    Do("wait 0.1");
+    Assert.Equal(("ft/s", "S\nMagnetic", "Exit?", -1f), (Text("Unit"), Text("HeadingType"), Text("Question"), At("Huds Pivot").localScale.x));
+  }
+
+  [Fact]
+  public void LimitedSettingsAreReadBackAtStart()
+  {
+    CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+    Load("limited");
+    Do("tilt 0.1", "wait 5", "tap Bend Angle", "swipe SI 0 10", "tap Compass", "tap Opt", "wait 2.5", "tap Jezyk Cube", "tap HUD Cube");
+    Load("limited");
+    Do("tilt 0.1", "wait 5");
+    Assert.Equal(("ft/s", "S\nMagnetic", "FR", -1f, "0°"), (Text("Unit"), Text("HeadingType"), Text("Language"), At("Land").localScale.x, Text("Lean")));
+  }
+
+  [Fact]
+  public void FullBackClosesTheMenuElseThePickerElseAsksToExit()
+  {
+    Load("full");
+    Do("wait 0.1", "key Menu", "wait 2.5", "key Escape", "wait 1.5");
+    Assert.Equal((6.1f, -2.9f), (At("Menu Cube").position.y, At("BG Cube").position.y));
+    Do("key Menu", "wait 2.5", "tap Color Cube", "wait 2.5", "key Escape", "wait 1");
+    Assert.Equal((5.5f, -2.9f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
+    Do("key Escape", "wait 2.5", "key Escape", "wait 1.5");
+    Assert.Equal(0.88f, At("BG Cube").position.y, 0.001f);
+  }
+
+  [Fact]
+  public void LimitedBackClosesHelpElseTheMenuElseThePickerElseTogglesTheQuestion()
+  {
+    Load("limited");
+    Do("wait 0.1", "tap Info", "key Escape", "wait 1.5");
+    Assert.Equal((false, -2.9f), (Scene.objects["Help"].activeSelf, At("BG Cube").position.y));
+    Do("tap Opt", "wait 2.5", "key Escape", "wait 1.5");
+    Assert.Equal((6.1f, -2.9f), (At("Menu Cube").position.y, At("BG Cube").position.y));
+    Do("key Menu", "wait 2.5", "tap Color Cube", "wait 2.5", "key Escape", "wait 1");
+    Assert.Equal((5.5f, -2.9f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
+    Do("key Escape", "wait 2.5");
+    Assert.Equal(0.88f, At("BG Cube").position.y, 0.001f);
+    Do("key Escape", "wait 1.5");
+    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
+  }
+
+  [Theory]
+  [InlineData("tap Nie Cube")]
+  [InlineData("key Escape")]
+  public void WebpageNoOrBackCancelsAndTheNextQuestionIsExit(string cancel)
+  {
+    CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+    Load("limited");
+    Do("wait 0.1", "tap LogoSmall", "wait 2.5", cancel, "wait 1.5");
+    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
+    Do("key Escape", "wait 2.5");
+    Assert.Equal("Exit?", Text("Question"));
+    Do("tap Tak Cube");
+    Assert.Equal("quit\n", Said);
+  }
+}

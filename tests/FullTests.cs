@@ -11,7 +11,7 @@ public class FullTests : Play
   {
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 0.5");
     // 0.001 degrees of latitude are 111.2 m; in 1 s that is 400.3 km/h.
-    Assert.Equal(400.3f, Main<ControlGPS>().d, 0.1f);
+    Assert.Equal(400.3f, Controller<ControlGPS>().d, 0.1f);
     int early = int.Parse(Text("Speed"));
     Do("wait 1");
     Assert.InRange(early, 100, int.Parse(Text("Speed")) - 1);
@@ -60,7 +60,7 @@ public class FullTests : Play
     Assert.Equal("00:00:00:52", Text("Stopwatch"));
     Do("swipe Stoper 10 0", "pause", "wait 0.5", "resume");
     // Resuming sets the counters to the clock's hours, minutes, seconds and milliseconds apart.
-    var control = Main<ControlGPS>();
+    var control = Controller<ControlGPS>();
     Assert.InRange(control.day * 3600000 + control.hour * 60000 + control.minute * 1000 + control.second, 500, 999);
   }
 
@@ -72,9 +72,9 @@ public class FullTests : Play
     Do("swipe SI 0 10", "swipe spdHUD 0 10");
     Assert.Equal("mph", Text("Unit"));
     Do("swipe altHUD 0 10");
-    Assert.Equal(("m/s", 1f), (Text("Unit"), Main<ControlGPS>().s1));
+    Assert.Equal(("m/s", 1f), (Text("Unit"), Controller<ControlGPS>().s1));
     Do("swipe SI 0 -10");
-    Assert.Equal(("mph", 2.23704f), (Text("Unit"), Main<ControlGPS>().s1));
+    Assert.Equal(("mph", 2.23704f), (Text("Unit"), Controller<ControlGPS>().s1));
   }
 
   [Fact]

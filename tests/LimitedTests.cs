@@ -17,7 +17,7 @@ public class LimitedTests : Play
   {
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 2");
     // 400 km/h, capped at 5.5555553 m/s in km/h.
-    Assert.Equal(("0", 20f), (Text("Speed"), (float)Math.Round(Main<ControlGPS_ograniczony>().d, 4)));
+    Assert.Equal(("0", 20f), (Text("Speed"), (float)Math.Round(Controller<ControlGPS_ograniczony>().d, 4)));
     Do("wait 2", "fix 0.002 0 0", "wait 1.5");
     Assert.InRange(int.Parse(Text("Speed")), 10, 20);
   }
@@ -68,9 +68,9 @@ public class LimitedTests : Play
     Do("wait 4", "swipe SI 0 10");
     Assert.Equal("ft/s", Text("Unit"));
     Do("tap AltimeterBG", "tap AltimeterBG");
-    Assert.Equal(("m/s", 1f), (Text("Unit"), Main<ControlGPS_ograniczony>().s1));
+    Assert.Equal(("m/s", 1f), (Text("Unit"), Controller<ControlGPS_ograniczony>().s1));
     Do("swipe spdHUD 0 -10");
-    Assert.Equal(("mph", 2.23704f), (Text("Unit"), Main<ControlGPS_ograniczony>().s1));
+    Assert.Equal(("mph", 2.23704f), (Text("Unit"), Controller<ControlGPS_ograniczony>().s1));
   }
 
   [Fact]

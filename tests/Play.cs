@@ -30,7 +30,7 @@ public abstract class Play : IDisposable
 
   protected static Transform At(string name) => Scene.objects[name].transform;
 
-  protected static T Main<T>() where T : Component => (T)Camera.main.GetComponent(typeof(T));
+  protected static T Controller<T>() where T : Component => (T)Camera.main.GetComponent(typeof(T));
 
   public void Dispose()
   {

@@ -4,7 +4,7 @@ using UnityEngine;
 // The rules and branches that the jobs rest on.
 public class RuleTests : Play
 {
-  static dynamic Control(string variant) => variant == "full" ? Main<ControlGPS>() : Main<ControlGPS_ograniczony>();
+  static dynamic Control(string variant) => variant == "full" ? Controller<ControlGPS>() : Controller<ControlGPS_ograniczony>();
 
   [Fact]
   public void AJumpOver800ReadsZero()
@@ -12,7 +12,7 @@ public class RuleTests : Play
     Load("full");
     // 0.002 degrees in 1 s is 800.6 km/h.
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.002 0 0", "wait 1");
-    Assert.Equal(0f, Main<ControlGPS>().d);
+    Assert.Equal(0f, Controller<ControlGPS>().d);
   }
 
   [Theory]

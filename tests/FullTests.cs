@@ -19,28 +19,6 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F2_AltitudeEasesToTheFixInMetresOrFeet()
-  {
-    Do("wait 1", "fix 0 0 100", "wait 10");
-    Assert.Equal("100", Text("Altitude"));
-    Do("fix 0 0 150", "wait 0.5");
-    Assert.InRange(int.Parse(Text("Altitude")), 101, 149);
-    Do("wait 20");
-    Assert.Equal(("150", "m"), (Text("Altitude"), Text("AltitudeUnit")));
-    Do("swipe SI 0 10", "wait 0.1");
-    Assert.Equal(("492", "ft"), (Text("Altitude"), Text("AltitudeUnit")));
-  }
-
-  [Fact]
-  public void F3_HeadingFollowsTheTrueOrTheMagneticNorth()
-  {
-    Do("heading 90 100", "wait 4");
-    Assert.Equal(("260°", "S\nGeo"), (Text("Heading"), Text("HeadingType")));
-    Do("tap Compass", "wait 4");
-    Assert.Equal(("270°", "S\nMagnetic"), (Text("Heading"), Text("HeadingType")));
-  }
-
-  [Fact]
   public void F4_LeanTurnsBendPivotAndShowsItsSize()
   {
     Do("tilt 0.2", "wait 3");
@@ -52,13 +30,9 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F5_StopwatchCountsAFixedStepAndGoesOnFromAPause()
+  public void F5_StopwatchGoesOnFromAPause()
   {
-    Do("swipe Stoper 10 0", "wait 1");
-    Assert.Equal("00:00:00:51", Text("Stopwatch"));
-    Do("swipe StoperHUD 10 0", "wait 1");
-    Assert.Equal("00:00:00:52", Text("Stopwatch"));
-    Do("swipe Stoper 10 0", "pause", "wait 0.5", "resume");
+    Do("swipe Stoper 10 0", "wait 1", "pause", "wait 0.5", "resume");
     // Resuming sets the counters to the clock's hours, minutes, seconds and milliseconds apart.
     var control = Controller<ControlGPS>();
     Assert.InRange(control.day * 3600000 + control.hour * 60000 + control.minute * 1000 + control.second, 500, 999);
@@ -125,22 +99,6 @@ public class FullTests : Play
     Do("wait 2.2");
     Assert.Equal(-1f, At("Huds Pivot").localScale.x);
     Assert.Equal(-2f, At("altHUD").position.x, 0.001f);
-  }
-
-  [Fact]
-  public void F12_MenuPickerAndExitQuestionOpenCloseAndQuit()
-  {
-    Do("key Menu", "wait 2.5");
-    Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
-    Do("tap Color Cube", "wait 2.5");
-    Assert.Equal((6.1f, 3.2f), (At("Menu Cube").position.y, At("Picker Pivot").position.y));
-    Do("tap OK Cube", "wait 1", "key Escape", "wait 2.5");
-    Assert.Equal((5.5f, 0.88f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
-    Do("tap Nie Cube", "wait 1.5");
-    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
-    Do("key Escape", "wait 2.5", "tap Tak Cube");
-    Assert.Equal("quit\n", Said);
-    Assert.Equal(LocationServiceStatus.Stopped, Input.location.status);
   }
 
   [Fact]

@@ -23,26 +23,6 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L2_AltitudeEasesToTheFixInMetresOrFeet()
-  {
-    Do("wait 1", "fix 0 0 100", "wait 0.5");
-    Assert.InRange(int.Parse(Text("Altitude")), 1, 99);
-    Do("wait 10");
-    Assert.Equal(("100", "m"), (Text("Altitude"), Text("AltitudeUnit")));
-    Do("tap AltimeterBG", "wait 0.1");
-    Assert.Equal(("328", "ft"), (Text("Altitude"), Text("AltitudeUnit")));
-  }
-
-  [Fact]
-  public void L3_HeadingFollowsTheTrueOrTheMagneticNorth()
-  {
-    Do("heading 90 100", "wait 4");
-    Assert.Equal(("260°", "S\nGeo"), (Text("Heading"), Text("HeadingType")));
-    Do("tap Compass", "wait 4");
-    Assert.Equal(("270°", "S\nMagnetic"), (Text("Heading"), Text("HeadingType")));
-  }
-
-  [Fact]
   public void L4_TapOnBendAngleStoresThePresentTiltAsZero()
   {
     Do("tilt 0.2", "wait 5");
@@ -51,15 +31,6 @@ public class LimitedTests : Play
     Assert.Equal("0°", Text("Lean"));
     Do("tilt 0", "wait 5");
     Assert.Equal((342f, "18°"), ((float)Math.Round(At("Bend Pivot").localEulerAngles.y), Text("Lean")));
-  }
-
-  [Fact]
-  public void L5_StopwatchStartsAndStopsWithRightSwipes()
-  {
-    Do("swipe StoperHUD 10 0", "wait 1");
-    Assert.Equal("00:00:00:51", Text("Stopwatch"));
-    Do("swipe Stoper 10 0", "wait 1");
-    Assert.Equal("00:00:00:52", Text("Stopwatch"));
   }
 
   [Fact]
@@ -114,20 +85,16 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L10_OptToggleMenuPickerAndExitQuestion()
+  public void L10_OptAndTheMenuKeyToggleTheMenu()
   {
     Do("wait 0.1", "tap Opt", "wait 2.5");
     Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
     Do("tap Opt", "wait 1.5");
     Assert.Equal(6.1f, At("Menu Cube").position.y, 0.001f);
-    Do("key Menu", "wait 2.5", "tap Color Cube", "wait 2.5");
-    Assert.Equal((6.1f, 3.2f), (At("Menu Cube").position.y, At("Picker Pivot").position.y));
-    Do("tap OK Cube", "wait 1", "key Escape", "wait 2.5");
-    Assert.Equal((5.5f, 0.88f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
-    Do("tap Nie Cube", "wait 1.5");
-    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
-    Do("key Escape", "wait 2.5", "tap Tak Cube");
-    Assert.Equal("quit\n", Said);
+    Do("key Menu", "wait 2.5");
+    Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
+    Do("key Menu", "wait 1.5");
+    Assert.Equal(6.1f, At("Menu Cube").position.y, 0.001f);
   }
 
   [Fact]

@@ -1,10 +1,70 @@
 using System.Globalization;
 using UnityEngine;
 
-// The rules and branches that the jobs rest on.
+// The jobs that both variants share, and the rules and branches that the jobs rest on.
 public class RuleTests : Play
 {
   static dynamic Control(string variant) => variant == "full" ? Controller<ControlGPS>() : Controller<ControlGPS_ograniczony>();
+
+  // F2 and L2.
+  [Theory]
+  [InlineData("full", "swipe SI 0 10")]
+  [InlineData("limited", "tap AltimeterBG")]
+  public void F2_L2_AltitudeEasesToTheFixInMetresOrFeet(string variant, string nextUnit)
+  {
+    Load(variant);
+    Do("wait 1", "fix 0 0 100", "wait 10");
+    Assert.Equal(("100", "m"), (Text("Altitude"), Text("AltitudeUnit")));
+    Do("fix 0 0 150", "wait 0.5");
+    Assert.InRange(int.Parse(Text("Altitude")), 101, 149);
+    Do("wait 20", nextUnit, "wait 0.1");
+    Assert.Equal(("492", "ft"), (Text("Altitude"), Text("AltitudeUnit")));
+  }
+
+  // F3 and L3.
+  [Theory]
+  [InlineData("full")]
+  [InlineData("limited")]
+  public void F3_L3_HeadingFollowsTheTrueOrTheMagneticNorth(string variant)
+  {
+    Load(variant);
+    Do("heading 90 100", "wait 4");
+    Assert.Equal(("260°", "S\nGeo"), (Text("Heading"), Text("HeadingType")));
+    Do("tap Compass", "wait 4");
+    Assert.Equal(("270°", "S\nMagnetic"), (Text("Heading"), Text("HeadingType")));
+  }
+
+  // F5 and L5.
+  [Theory]
+  [InlineData("full")]
+  [InlineData("limited")]
+  public void F5_L5_StopwatchCountsAFixedStepAndRightSwipesStartAndStopIt(string variant)
+  {
+    Load(variant);
+    Do("swipe StoperHUD 10 0", "wait 1");
+    Assert.Equal("00:00:00:51", Text("Stopwatch"));
+    Do("swipe Stoper 10 0", "wait 1");
+    Assert.Equal("00:00:00:52", Text("Stopwatch"));
+  }
+
+  // F12 and L10.
+  [Theory]
+  [InlineData("full")]
+  [InlineData("limited")]
+  public void F12_L10_PickerAndExitQuestionOpenCloseAndYesQuits(string variant)
+  {
+    Load(variant);
+    Do("wait 0.1", "key Menu", "wait 2.5");
+    Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
+    Do("tap Color Cube", "wait 2.5");
+    Assert.Equal((6.1f, 3.2f), (At("Menu Cube").position.y, At("Picker Pivot").position.y));
+    Do("tap OK Cube", "wait 1", "key Escape", "wait 2.5");
+    Assert.Equal((5.5f, 0.88f), (At("Picker Pivot").position.y, At("BG Cube").position.y));
+    Do("tap Nie Cube", "wait 1.5");
+    Assert.Equal(-2.9f, At("BG Cube").position.y, 0.001f);
+    Do("key Escape", "wait 2.5", "tap Tak Cube");
+    Assert.Equal(("quit\n", LocationServiceStatus.Stopped), (Said, Input.location.status));
+  }
 
   [Fact]
   public void AJumpOver800ReadsZero()

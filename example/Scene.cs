@@ -75,8 +75,7 @@ public static class Scene
       Button("Opt", null, 4.8f, 3.2f, 0f, 0.6f);
       Button("LogoSmall", null, -4.6f, -2.2f, 0f, 0.6f);
       Button("Info", null, 4.6f, -2.2f, 0f, 0.6f);
-      control.helpPlane = Button("Help", null, 0f, 0.5f, -2f, 10f);
-      control.helpPlane.transform.localScale = new Vector3(10f, 6f, 0.1f);
+      control.helpPlane = Button("Help", null, 0f, 0.5f, -2f, 10f, 6f);
       control.helpPlane.SetActive(false);
     }
   }
@@ -92,11 +91,11 @@ public static class Scene
     return made;
   }
 
-  // An object with a box collider, width units wide and 0.6 high.
-  static GameObject Button(string name, GameObject parent, float x, float y, float z, float width)
+  // An object with a box collider, width units wide and height high.
+  static GameObject Button(string name, GameObject parent, float x, float y, float z, float width, float height = 0.6f)
   {
     var button = Make(name, parent, x, y, z);
-    button.transform.localScale = new Vector3(width, 0.6f, 0.1f);
+    button.transform.localScale = new Vector3(width, height, 0.1f);
     button.AddComponent<Collider>();
     return button;
   }

@@ -9,6 +9,9 @@ public class iTween : MonoBehaviour
   class Tween
   {
     public Hashtable args;
+    public float delay;
+    public float time;
+    public string easeType;
     public float elapsed;
     public bool started;
     public Vector3 from;
@@ -26,7 +29,7 @@ public class iTween : MonoBehaviour
   static void Begin(GameObject target, int kind, Hashtable args)
   {
     var tween = (iTween)target.GetComponent(typeof(iTween)) ?? target.AddComponent<iTween>();
-    tween.tweens[kind] = new Tween { args = args };
+    tween.tweens[kind] = new Tween { args = args, delay = Convert.ToSingle(args["delay"]), time = Convert.ToSingle(args["time"]), easeType = (string)args["easeType"] };
   }
 
   public virtual void Update()
@@ -35,17 +38,16 @@ public class iTween : MonoBehaviour
     {
       var tween = tweens[kind];
       if (tween == null) continue;
-      float delay = Convert.ToSingle(tween.args["delay"]);
       tween.elapsed += Time.deltaTime;
-      if (tween.elapsed < delay) continue;
+      if (tween.elapsed < tween.delay) continue;
       if (!tween.started)
       {
         tween.started = true;
         tween.from = kind == 0 ? transform.position : transform.localScale;
         tween.to = Target(tween.args, kind == 0 ? "position" : "scale", tween.from);
       }
-      float t = (tween.elapsed - delay) / Convert.ToSingle(tween.args["time"]);
-      var value = t >= 1f ? tween.to : tween.from + (tween.to - tween.from) * Ease((string)tween.args["easeType"], t);
+      float t = (tween.elapsed - tween.delay) / tween.time;
+      var value = t >= 1f ? tween.to : tween.from + (tween.to - tween.from) * Ease(tween.easeType, t);
       if (kind == 0) transform.position = value;
       else transform.localScale = value;
       if (t >= 1f) tweens[kind] = null;

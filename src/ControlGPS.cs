@@ -704,11 +704,11 @@ public class ControlGPS : MonoBehaviour
 				// squared half-chord and c the central angle in radians.
 				a = Mathf.Sin(deltaQ / 2f) * Mathf.Sin(deltaQ / 2f) + Mathf.Cos(q1) * Mathf.Cos(q2) * Mathf.Sin(deltaL / 2f) * Mathf.Sin(deltaL / 2f);
 				c = 2f * Mathf.Atan2(Mathf.Sqrt(a), Mathf.Sqrt(1f - a));
-				// Distance is radius times angle, times 1000, times the unit factor, divided by
-				// the seconds since the previous fix. With currAlt near zero, c = 1e-5 rad gives
-				// 6371 × 1e-5 × 1000 ≈ 63.7 m. Over deltaTime = 5 s that is 12.7 m/s, which shows
-				// as about 45.9 with s1 = 3.6.
-				d = (R + currAlt) * c * 1000f * s1 / deltaTime;
+				// Distance is the radius plus the altitude, both in km, times angle, times 1000,
+				// times the unit factor, divided by the seconds since the previous fix. At sea
+				// level, c = 1e-5 rad gives 6371 × 1e-5 × 1000 ≈ 63.7 m. Over deltaTime = 5 s that
+				// is 12.7 m/s, which shows as about 45.9 with s1 = 3.6.
+				d = (R + currAlt / 1000f) * c * 1000f * s1 / deltaTime;
 				// Readings above 800 in the current unit are treated as a position jump and shown
 				// as zero.
 				if (d > 800f)

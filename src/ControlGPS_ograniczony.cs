@@ -896,11 +896,12 @@ public class ControlGPS_ograniczony : MonoBehaviour
                     this.deltaL = (this.lon2 - this.lon1) * 0.0174532924f;
                     this.a = Mathf.Sin(this.deltaQ / 2) * Mathf.Sin(this.deltaQ / 2) + Mathf.Cos(this.q1) * Mathf.Cos(this.q2) * Mathf.Sin(this.deltaL / 2) * Mathf.Sin(this.deltaL / 2);
                     this.c = 2 * Mathf.Atan2(Mathf.Sqrt(this.a), Mathf.Sqrt(1 - this.a));
-                    // Haversine central angle times radius gives the distance between fixes. The *
-                    // 1000 turns kilometres into metres; s1 and the seconds since the last fix
-                    // turn that into speed in the chosen unit. The cap is 5.5555553 m/s scaled by
-                    // s1, so with km/h (s1 = 3.6) the reading never exceeds 20.
-                    this.d = Mathf.Clamp((R + this.currAlt) * this.c * 1000 * this.s1 / this.deltaTime, 0, 5.5555553f * this.s1);
+                    // Haversine central angle times the radius plus the altitude, both in km,
+                    // gives the distance between fixes. The * 1000 turns kilometres into metres;
+                    // s1 and the seconds since the last fix turn that into speed in the chosen
+                    // unit. The cap is 5.5555553 m/s scaled by s1, so with km/h (s1 = 3.6) the
+                    // reading never exceeds 20.
+                    this.d = Mathf.Clamp((R + this.currAlt / 1000f) * this.c * 1000 * this.s1 / this.deltaTime, 0, 5.5555553f * this.s1);
                     // Restarting the interval here makes the next speed divide by the time between
                     // two distinct fixes.
                     this.deltaTime = 0;

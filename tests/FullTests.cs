@@ -9,9 +9,9 @@ public class FullTests : Play
   [Fact]
   public void F1_SpeedIsTheDistanceBetweenFixesOverTheirGapAndEasesIn()
   {
-    Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 0.5");
-    // 0.001 degrees of latitude are 111.2 m; in 1 s that is 400.3 km/h.
-    Assert.Equal(400.3f, Controller<ControlGPS>().d, 0.1f);
+    Do("wait 1", "fix 0 0 1000", "wait 1", "fix 0.001 0 1000", "wait 0.5");
+    // 0.001 degrees of latitude are 111.2 m at 1 km up; in 1 s that is 400.4 km/h.
+    Assert.Equal(400.4f, Controller<ControlGPS>().d, 0.1f);
     int early = int.Parse(Text("Speed"));
     Do("wait 1");
     Assert.InRange(early, 100, int.Parse(Text("Speed")) - 1);

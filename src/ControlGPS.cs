@@ -597,17 +597,21 @@ public class ControlGPS : MonoBehaviour
 
 	public virtual void OnApplicationPause(bool paused)
 	{
-		// A pause while the stopwatch runs records the moment. Any other call recomputes the
-		// counters from the difference between now and that moment.
+		// A pause while the stopwatch runs records the moment. Coming back to it adds the time
+		// away to the count: hours to day, minutes to hour, seconds to minute, carried at 60.
+		// Any other call changes nothing.
 		if (paused && start)
 		{
 			timePaused = DateTime.Now;
 			return;
 		}
-		day = DateTime.Now.Hour - timePaused.Hour;
-		hour = DateTime.Now.Minute - timePaused.Minute;
-		minute = DateTime.Now.Second - timePaused.Second;
-		second = DateTime.Now.Millisecond - timePaused.Millisecond;
+		if (start)
+		{
+			TimeSpan count = new TimeSpan(day, hour, minute) + (DateTime.Now - timePaused);
+			day = (int)count.TotalHours;
+			hour = count.Minutes;
+			minute = count.Seconds;
+		}
 	}
 
 	public virtual void FixedUpdate()

@@ -788,12 +788,12 @@ public class ControlGPS_ograniczony : MonoBehaviour
           {
                this.timePaused = DateTime.Now;
           }
-          else
+          else if (this.start)
           {
-               this.day = (DateTime.Now.Hour - this.timePaused.Hour);
-               this.hour = (DateTime.Now.Minute - this.timePaused.Minute);
-               this.minute = (DateTime.Now.Second - this.timePaused.Second);
-               this.second = (DateTime.Now.Millisecond - this.timePaused.Millisecond);
+               TimeSpan count = new TimeSpan(this.day, this.hour, this.minute) + (DateTime.Now - this.timePaused);
+               this.day = (int)count.TotalHours;
+               this.hour = count.Minutes;
+               this.minute = count.Seconds;
           }
      }
      /// <summary>

@@ -32,10 +32,9 @@ public class FullTests : Play
   [Fact]
   public void F5_StopwatchGoesOnFromAPause()
   {
-    Do("swipe Stoper 10 0", "wait 1", "pause", "wait 0.5", "resume");
-    // Resuming sets the counters to the clock's hours, minutes, seconds and milliseconds apart.
-    var control = Controller<ControlGPS>();
-    Assert.InRange(control.day * 3600000 + control.hour * 60000 + control.minute * 1000 + control.second, 500, 999);
+    Do("swipe Stoper 10 0", "wait 1", "pause", "wait 2", "resume", "wait 0.02");
+    // Coming back adds the 2 s away to the count of 1 s.
+    Assert.Equal("00:00:02:52", Text("Stopwatch"));
   }
 
   [Fact]

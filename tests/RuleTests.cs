@@ -41,7 +41,8 @@ public class RuleTests : Play
   public void F5_L5_StopwatchCountsAFixedStepAndRightSwipesStartAndStopIt(string variant)
   {
     Load(variant);
-    Do("swipe StoperHUD 10 0", "wait 1");
+    // A pause while it is stopped changes nothing.
+    Do("wait 0.1", "pause", "resume", "swipe StoperHUD 10 0", "wait 1");
     Assert.Equal("00:00:00:51", Text("Stopwatch"));
     Do("swipe Stoper 10 0", "wait 1");
     Assert.Equal("00:00:00:52", Text("Stopwatch"));
@@ -100,6 +101,9 @@ public class RuleTests : Play
     control.second = 59;
     Do("swipe Stoper 10 0");
     Assert.Equal("01:00:00:00", Text("Stopwatch"));
+    control.minute = 59;
+    Do("pause", "wait 1", "resume");
+    Assert.Equal((1, 1, 0), ((int)control.day, (int)control.hour, (int)control.minute));
     Do("swipe Stoper -10 0", "wait 1");
     Assert.Equal(("00:00:00:00", 0, 0), (Text("Stopwatch"), (int)control.day, (int)control.second));
   }

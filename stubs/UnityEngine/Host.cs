@@ -60,8 +60,9 @@ namespace UnityEngine
 
     internal static void Add(MonoBehaviour behaviour) => fresh.Add(behaviour);
 
-    // One frame: new behaviours get Awake, Main (UnityScript's top-level code) and Start; then
-    // FixedUpdate, Update, the coroutines that are due and the due InvokeRepeating calls.
+    // One frame: new behaviours get Awake, OnApplicationPause(false), Main (UnityScript's top-level
+    // code) and Start; then FixedUpdate, Update, the coroutines that are due and the due
+    // InvokeRepeating calls.
     public static void Frame()
     {
       if (quit || paused) return;
@@ -69,6 +70,7 @@ namespace UnityEngine
       fresh.Clear();
       behaviours.AddRange(starting);
       foreach (var behaviour in starting) Call(behaviour, "Awake");
+      foreach (var behaviour in starting) Call(behaviour, "OnApplicationPause", false);
       foreach (var behaviour in starting) Call(behaviour, "Main");
       foreach (var behaviour in starting)
         if (Call(behaviour, "Start") is IEnumerator routine) StartCoroutine(routine);

@@ -59,7 +59,7 @@ namespace UnityEngine
 
     public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.InvokeRepeating(this, methodName, time, repeatRate);
 
-    public static void print(object message) => Console.WriteLine(message);
+    public static void print(object message) => Console.Error.WriteLine(message);
   }
 
   public class TextMesh : Component

@@ -61,6 +61,8 @@ public class Constrain_translate : MonoBehaviour
       _rot_.z = _value_;
       transform.localRotation = _rot_;
     }
+    // With all three axes on, w is copied too, at once, so the rotation is the target's.
+    if (RotX == cj && RotY == cj && RotZ == cj) transform.localRotation = target.rotation;
     // Position and its axis flags follow the same master rule as Rotation.
     if (Position == cj)
     {

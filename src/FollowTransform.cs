@@ -83,17 +83,14 @@ public class FollowTransform : MonoBehaviour
         _pos_.z = _newZ_;
         thisTransform.position = _pos_;
       }
-      // Axes not copied keep this object's own world angle, yet still get their offset added, so
-      // an unchecked axis with a nonzero offset drifts every frame.
-      var _xAngle_ = thisTransform.eulerAngles.x + rotation.XOffset;
-      var _yAngle_ = thisTransform.eulerAngles.y + rotation.YOffset;
-      var _zAngle_ = thisTransform.eulerAngles.z + rotation.ZOffset;
+      // Axes not copied keep this object's own world angle.
+      var _xAngle_ = thisTransform.eulerAngles.x;
+      var _yAngle_ = thisTransform.eulerAngles.y;
+      var _zAngle_ = thisTransform.eulerAngles.z;
       if (rotation.X) _xAngle_ = targetTransform.eulerAngles.x + rotation.XOffset;
       if (rotation.Y) _yAngle_ = targetTransform.eulerAngles.y + rotation.YOffset;
       if (rotation.Z) _zAngle_ = targetTransform.eulerAngles.z + rotation.ZOffset;
-      // World angles from eulerAngles are written back as local angles; they match only when the
-      // parent has no rotation.
-      thisTransform.localEulerAngles = new Vector3(_xAngle_, _yAngle_, _zAngle_);
+      thisTransform.eulerAngles = new Vector3(_xAngle_, _yAngle_, _zAngle_);
     }
     // Runs even without targetTransform and overrides the Euler angles set above, so a look target
     // always wins. The direction points from the target toward this object.

@@ -25,7 +25,7 @@ namespace UnityEngine
     }
 
     public Vector3 localEulerAngles { get => local.eulerAngles; set => localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-    public Vector3 eulerAngles => rotation.eulerAngles;
+    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
     public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
     public Vector3 TransformPoint(Vector3 point)

@@ -31,9 +31,9 @@ public class HUDdisplayController : MonoBehaviour
         object c = null;
         if (!(currentSpd <= Data.d))
         {
-          // Speed eases toward Data.d once per frame, on the last element, so every element in
+          // Speed eases toward Data.d once per frame, on the first element, so every element in
           // this frame scrolls using the same difference.
-          if (i == objects.Length - 1) currentSpd -= Time.deltaTime * (currentSpd - Data.d);
+          if (i == 0) currentSpd -= Time.deltaTime * (currentSpd - Data.d);
           // Tape scrolls at a tenth of the speed gap per second; a gap of 20 moves it 2 units per
           // second.
           c = objects[i].transform.localPosition.y - Time.deltaTime * ((currentSpd - Data.d) / 10f);
@@ -67,7 +67,7 @@ public class HUDdisplayController : MonoBehaviour
         }
         else if (!(currentSpd >= Data.d))
         {
-          if (i == objects.Length - 1) currentSpd += Time.deltaTime * (Data.d - currentSpd);
+          if (i == 0) currentSpd += Time.deltaTime * (Data.d - currentSpd);
           c = objects[i].transform.localPosition.y + Time.deltaTime * ((Data.d - currentSpd) / 10f);
           objects[i].transform.localPosition = new Vector3(0f, (float) c, 0f);
           // Above 7 the element wraps to one unit below its previous neighbour, the first one to

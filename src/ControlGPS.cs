@@ -112,6 +112,7 @@ public class ControlGPS : MonoBehaviour
 	public bool confirm;
 	public bool picker;
 	private DateTime timePaused;
+	private float stoperTime;
 	[NonSerialized]
 	public float deltaTime;
 	[NonSerialized]
@@ -125,6 +126,8 @@ public class ControlGPS : MonoBehaviour
 	[NonSerialized]
 	public float currAlt;
 	private float lastD;
+	// Seconds between the last two fixes, over which climb and acceleration are taken.
+	private float fixGap = 1f;
 	public virtual IEnumerator Start()
 	{
 		// siActual is an even index into siArr. The label sits at siActual and its speed factor
@@ -220,7 +223,7 @@ public class ControlGPS : MonoBehaviour
 			{
 				GPS = false;
 			}
-			if (Input.location.status == LocationServiceStatus.Failed)
+			else if (Input.location.status == LocationServiceStatus.Failed)
 			{
 				GPS = false;
 			}
@@ -312,6 +315,7 @@ public class ControlGPS : MonoBehaviour
 							hour = 0;
 							minute = 0;
 							second = 0;
+							stoperTime = 0f;
 							Dday = string.Empty;
 							Dhour = string.Empty;
 							Dminute = string.Empty;
@@ -597,9 +601,8 @@ public class ControlGPS : MonoBehaviour
 
 	public virtual void OnApplicationPause(bool paused)
 	{
-		// A pause while the stopwatch runs records the moment. Coming back to it adds the time
-		// away to the count: hours to day, minutes to hour, seconds to minute, carried at 60.
-		// Any other call changes nothing.
+		// A pause while the stopwatch runs records the moment. Coming back to it adds the whole
+		// seconds away to the count, carried as stoper carries. Any other call changes nothing.
 		if (paused && start)
 		{
 			timePaused = DateTime.Now;
@@ -607,10 +610,11 @@ public class ControlGPS : MonoBehaviour
 		}
 		if (start)
 		{
-			TimeSpan count = new TimeSpan(day, hour, minute) + (DateTime.Now - timePaused);
-			day = (int)count.TotalHours;
-			hour = count.Minutes;
-			minute = count.Seconds;
+			TimeSpan count = new TimeSpan(day, hour, minute, second) + (DateTime.Now - timePaused);
+			day = count.Days;
+			hour = count.Hours;
+			minute = count.Minutes;
+			second = count.Seconds;
 		}
 	}
 
@@ -635,10 +639,11 @@ public class ControlGPS : MonoBehaviour
 				}
 			}
 		}
-		// Each FixedUpdate while running starts stoper. Each start adds one to the second counter
-		// before it yields.
-		if (start)
+		// While running, the fixed steps add up in stoperTime, and each whole second starts stoper,
+		// which adds one to the second counter before it yields.
+		if (start && (stoperTime += Time.deltaTime) >= 1f)
 		{
+			stoperTime -= 1f;
 			StartCoroutine(stoper());
 		}
 		deltaTime += Time.deltaTime;
@@ -721,6 +726,7 @@ public class ControlGPS : MonoBehaviour
 				}
 				// deltaTime restarts only when a new fix arrives, so it always measures the gap
 				// between fixes, not between frames.
+				fixGap = deltaTime;
 				deltaTime = 0f;
 			}
 			// When no new fix has come for over 2 s, the shown speed eases towards zero instead of
@@ -766,15 +772,16 @@ public class ControlGPS : MonoBehaviour
 	{
 		if (siActual < 3)
 		{
-			// The climb figure is the altitude difference between the last two fixes, converted to
-			// feet for the imperial units.
-			TextHolder[9].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round(currentLi.altitude - lastLi.altitude)), " m/s");
-			TextHolder[10].text = RuntimeServices.op_Addition(Mathf.Round((d - lastD) / deltaTime), " m/s²   Limit");
+			// The climb figure is the altitude difference between the last two fixes, and the
+			// acceleration their speed difference back in m/s, both over the gap between them,
+			// converted to feet for the imperial units.
+			TextHolder[9].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round((currentLi.altitude - lastLi.altitude) / fixGap)), " m/s");
+			TextHolder[10].text = RuntimeServices.op_Addition(Mathf.Round((d - lastD) / s1 / fixGap), " m/s²   Limit");
 		}
 		else
 		{
-			TextHolder[9].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round((currentLi.altitude - lastLi.altitude) * 3.28084f)), " ft/s");
-			TextHolder[10].text = RuntimeServices.op_Addition(Mathf.Round((d - lastD) * 3.28084f), " ft/s²   Limit");
+			TextHolder[9].text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round((currentLi.altitude - lastLi.altitude) * 3.28084f / fixGap)), " ft/s");
+			TextHolder[10].text = RuntimeServices.op_Addition(Mathf.Round((d - lastD) / s1 * 3.28084f / fixGap), " ft/s²   Limit");
 		}
 	}
 

@@ -116,6 +116,7 @@ public class ControlGPS_ograniczony : MonoBehaviour
      private bool confirm;
      private bool picker;
      private DateTime timePaused;
+     private float stoperTime;
 
      [NonSerialized]
      public float deltaTime;
@@ -283,7 +284,7 @@ public class ControlGPS_ograniczony : MonoBehaviour
                {
                     this.GPS = false;
                }
-               if (Input.location.status == LocationServiceStatus.Failed)
+               else if (Input.location.status == LocationServiceStatus.Failed)
                {
                     this.GPS = false;
                }
@@ -429,6 +430,7 @@ public class ControlGPS_ograniczony : MonoBehaviour
                                         this.hour = 0;
                                         this.minute = 0;
                                         this.second = 0;
+                                        this.stoperTime = 0f;
                                         this.Dday = String.Empty;
                                         this.Dhour = String.Empty;
                                         this.Dminute = String.Empty;
@@ -790,10 +792,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
           }
           else if (this.start)
           {
-               TimeSpan count = new TimeSpan(this.day, this.hour, this.minute) + (DateTime.Now - this.timePaused);
-               this.day = (int)count.TotalHours;
-               this.hour = count.Minutes;
-               this.minute = count.Seconds;
+               TimeSpan count = new TimeSpan(this.day, this.hour, this.minute, this.second) + (DateTime.Now - this.timePaused);
+               this.day = count.Days;
+               this.hour = count.Hours;
+               this.minute = count.Minutes;
+               this.second = count.Seconds;
           }
      }
      /// <summary>
@@ -822,9 +825,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
                     }
                }
           }
-          // Each fixed step while running starts one stoper call, which advances the count by one.
-          if (this.start)
+          // While running, the fixed steps add up in stoperTime, and each whole second starts one
+          // stoper call, which advances the count by one.
+          if (this.start && (this.stoperTime += Time.deltaTime) >= 1f)
           {
+               this.stoperTime -= 1f;
                StartCoroutine(this.stoper());
           }
           // Accumulates the time since the last new fix, which both divides the distance and

@@ -32,9 +32,9 @@ public class FullTests : Play
   [Fact]
   public void F5_StopwatchGoesOnFromAPause()
   {
-    Do("swipe Stoper 10 0", "wait 1", "pause", "wait 2", "resume", "wait 0.02");
-    // Coming back adds the 2 s away to the count of 1 s.
-    Assert.Equal("00:00:02:52", Text("Stopwatch"));
+    Do("swipe Stoper 10 0", "wait 1", "pause", "wait 2", "resume", "wait 1");
+    // Coming back adds the 2 s away to the count of 1 s, and it goes on a second a second.
+    Assert.Equal("00:00:00:04", Text("Stopwatch"));
   }
 
   [Fact]
@@ -83,11 +83,11 @@ public class FullTests : Play
   [Fact]
   public void F10_ClimbAndAccelerationRefreshOnceASecond()
   {
-    Do("wait 1", "fix 0 0 100", "wait 1.5", "fix 0 0 110", "wait 0.2");
-    Assert.Equal("100 m/s", Text("Climb"));
+    Do("wait 1", "fix 0 0 0", "wait 1.5", "fix 0.0001 0 10", "wait 0.2");
+    Assert.Equal("0 m/s", Text("Climb"));
     Do("wait 1");
-    Assert.Equal("10 m/s", Text("Climb"));
-    Assert.EndsWith(" m/s²   Limit", Text("Acceleration"));
+    // 10 m up and 7.4 m/s (26.7 km/h) faster in the 1.5 s between the fixes.
+    Assert.Equal(("7 m/s", "5 m/s²   Limit"), (Text("Climb"), Text("Acceleration")));
   }
 
   [Fact]

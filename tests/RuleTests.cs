@@ -38,14 +38,14 @@ public class RuleTests : Play
   [Theory]
   [InlineData("full")]
   [InlineData("limited")]
-  public void F5_L5_StopwatchCountsAFixedStepAndRightSwipesStartAndStopIt(string variant)
+  public void F5_L5_StopwatchCountsSecondsAndRightSwipesStartAndStopIt(string variant)
   {
     Load(variant);
     // A pause while it is stopped changes nothing.
     Do("wait 0.1", "pause", "resume", "swipe StoperHUD 10 0", "wait 1");
-    Assert.Equal("00:00:00:51", Text("Stopwatch"));
+    Assert.Equal("00:00:00:01", Text("Stopwatch"));
     Do("swipe Stoper 10 0", "wait 1");
-    Assert.Equal("00:00:00:52", Text("Stopwatch"));
+    Assert.Equal("00:00:00:01", Text("Stopwatch"));
   }
 
   // F12 and L10.
@@ -76,6 +76,15 @@ public class RuleTests : Play
     Assert.Equal(0f, Controller<ControlGPS>().d);
   }
 
+  [Fact]
+  public void ClimbAndAccelerationInFeetAreTakenOverTheGapBetweenFixes()
+  {
+    Load("full");
+    Do("wait 0.1", "swipe SI 0 10", "wait 1", "fix 0 0 0", "wait 1.5", "fix 0.0001 0 10", "wait 1");
+    // 10 m up and 7.4 m/s faster in 1.5 s: 21.9 ft/s and 16.2 ft/s².
+    Assert.Equal(("22 ft/s", "16 ft/s²   Limit"), (Text("Climb"), Text("Acceleration")));
+  }
+
   [Theory]
   [InlineData("full")]
   [InlineData("limited")]
@@ -99,11 +108,12 @@ public class RuleTests : Play
     control.hour = 23;
     control.minute = 59;
     control.second = 59;
-    Do("swipe Stoper 10 0");
+    Do("swipe Stoper 10 0", "wait 1");
     Assert.Equal("01:00:00:00", Text("Stopwatch"));
     control.minute = 59;
+    control.second = 59;
     Do("pause", "wait 1", "resume");
-    Assert.Equal((1, 1, 0), ((int)control.day, (int)control.hour, (int)control.minute));
+    Assert.Equal((1, 1, 0, 0), (control.day, control.hour, control.minute, control.second));
     Do("swipe Stoper -10 0", "wait 1");
     Assert.Equal(("00:00:00:00", 0, 0), (Text("Stopwatch"), (int)control.day, (int)control.second));
   }

@@ -229,12 +229,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
           int hudsDirection = this.hudsX;
           if (hudsDirection == 1)
           {
-               GameObject item2 = this.hudsPivot;
-               Hashtable hashtable = new Hashtable();
-               hashtable.Add("scale", new Vector3(1, 1, 1));
-               hashtable.Add("time", 2);
-               hashtable.Add("easeType", "easeOutQuart");
-               iTween.ScaleTo(item2, hashtable);
+               Hashtable hudsArgs = new Hashtable();
+               hudsArgs.Add("scale", new Vector3(1, 1, 1));
+               hudsArgs.Add("time", 2);
+               hudsArgs.Add("easeType", "easeOutQuart");
+               iTween.ScaleTo(this.hudsPivot, hudsArgs);
                for (int j = 0; j < hudHide.Length; j++)
                {
                     hudHide[j].enabled = true;
@@ -242,12 +241,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
           }
           else if (hudsDirection == -1)
           {
-               GameObject item3 = this.hudsPivot;
-               Hashtable hashtable2 = new Hashtable();
-               hashtable2.Add("scale", new Vector3(-1, 1, 1));
-               hashtable2.Add("time", 2);
-               hashtable2.Add("easeType", "easeOutQuart");
-               iTween.ScaleTo(item3, hashtable2);
+               Hashtable hudsArgs = new Hashtable();
+               hudsArgs.Add("scale", new Vector3(-1, 1, 1));
+               hudsArgs.Add("time", 2);
+               hudsArgs.Add("easeType", "easeOutQuart");
+               iTween.ScaleTo(this.hudsPivot, hudsArgs);
                for (int k = 0; k < hudHide.Length; k++)
                {
                     hudHide[k].enabled = false;
@@ -255,12 +253,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
           }
           // The view starts far away on z and slides to the origin as an intro.
           this.hudsPivot.transform.position = new Vector3(0, 0, 130);
-          GameObject item4 = this.hudsPivot;
-          Hashtable hashtable3 = new Hashtable();
-          hashtable3.Add("position", new Vector3(0, 0, 0));
-          hashtable3.Add("time", 2);
-          hashtable3.Add("easeType", "easeOutQuart");
-          iTween.MoveTo(item4, hashtable3);
+          Hashtable slideArgs = new Hashtable();
+          slideArgs.Add("position", new Vector3(0, 0, 0));
+          slideArgs.Add("time", 2);
+          slideArgs.Add("easeType", "easeOutQuart");
+          iTween.MoveTo(this.hudsPivot, slideArgs);
           this.Menu = GameObject.Find("Menu Cube");
           this.Menu.transform.position = new Vector3(-0.09f, 6.1f, -1.16f);
           this.Picker = GameObject.Find("Picker Pivot");
@@ -315,26 +312,24 @@ public class ControlGPS_ograniczony : MonoBehaviour
                     {
                          if (this.menu)
                          {
-                              GameObject menuCube = this.Menu;
-                              Hashtable hashtable = new Hashtable();
-                              hashtable.Add("x", -0.09f);
-                              hashtable.Add("y", 6.1f);
-                              hashtable.Add("z", -1.16f);
-                              hashtable.Add("time", 1.1f);
-                              hashtable.Add("easeType", "easeOutExpo");
-                              iTween.MoveTo(menuCube, hashtable);
+                              Hashtable menuArgs = new Hashtable();
+                              menuArgs.Add("x", -0.09f);
+                              menuArgs.Add("y", 6.1f);
+                              menuArgs.Add("z", -1.16f);
+                              menuArgs.Add("time", 1.1f);
+                              menuArgs.Add("easeType", "easeOutExpo");
+                              iTween.MoveTo(this.Menu, menuArgs);
                               this.menu = false;
                          }
                          else
                          {
                               if (this.picker)
                               {
-                                   GameObject pickerPivot = this.Picker;
-                                   Hashtable hashtable2 = new Hashtable();
-                                   hashtable2.Add("position", new Vector3(1, 5.5f, -4));
-                                   hashtable2.Add("time", 0.5f);
-                                   hashtable2.Add("easeType", "easeOutExpo");
-                                   iTween.MoveTo(pickerPivot, hashtable2);
+                                   Hashtable pickerArgs = new Hashtable();
+                                   pickerArgs.Add("position", new Vector3(1, 5.5f, -4));
+                                   pickerArgs.Add("time", 0.5f);
+                                   pickerArgs.Add("easeType", "easeOutExpo");
+                                   iTween.MoveTo(this.Picker, pickerArgs);
                                    this.picker = false;
                               }
                               else
@@ -346,28 +341,26 @@ public class ControlGPS_ograniczony : MonoBehaviour
                                         // overwritten it.
                                         this.languageTextHolder[0].text = this.words[this.words.Length / this.langCount * this.language];
                                         this.confirm = true;
-                                        GameObject confirmCube = this.Confirm;
-                                        Hashtable hashtable3 = new Hashtable();
-                                        hashtable3.Add("x", -0.09f);
-                                        hashtable3.Add("y", 0.88f);
-                                        hashtable3.Add("z", -1.16f);
-                                        hashtable3.Add("time", 2);
-                                        hashtable3.Add("easeType", "easeOutElastic");
-                                        iTween.MoveTo(confirmCube, hashtable3);
+                                        Hashtable confirmArgs = new Hashtable();
+                                        confirmArgs.Add("x", -0.09f);
+                                        confirmArgs.Add("y", 0.88f);
+                                        confirmArgs.Add("z", -1.16f);
+                                        confirmArgs.Add("time", 2);
+                                        confirmArgs.Add("easeType", "easeOutElastic");
+                                        iTween.MoveTo(this.Confirm, confirmArgs);
                                    }
                                    else
                                    {
                                         if (this.confirm)
                                         {
                                              this.confirm = false;
-                                             GameObject confirmCube = this.Confirm;
-                                             Hashtable hashtable4 = new Hashtable();
-                                             hashtable4.Add("x", -0.09f);
-                                             hashtable4.Add("y", -2.9f);
-                                             hashtable4.Add("z", -1.16f);
-                                             hashtable4.Add("time", 1);
-                                             hashtable4.Add("easeType", "easeOutExpo");
-                                             iTween.MoveTo(confirmCube, hashtable4);
+                                             Hashtable confirmArgs = new Hashtable();
+                                             confirmArgs.Add("x", -0.09f);
+                                             confirmArgs.Add("y", -2.9f);
+                                             confirmArgs.Add("z", -1.16f);
+                                             confirmArgs.Add("time", 1);
+                                             confirmArgs.Add("easeType", "easeOutExpo");
+                                             iTween.MoveTo(this.Confirm, confirmArgs);
                                              this.web = false;
                                         }
                                    }
@@ -380,25 +373,23 @@ public class ControlGPS_ograniczony : MonoBehaviour
                {
                     if (this.menu)
                     {
-                         GameObject menuCube = this.Menu;
-                         Hashtable hashtable5 = new Hashtable();
-                         hashtable5.Add("x", -0.09f);
-                         hashtable5.Add("y", 6.1f);
-                         hashtable5.Add("z", -1.16f);
-                         hashtable5.Add("time", 1.1f);
-                         hashtable5.Add("easeType", "easeOutExpo");
-                         iTween.MoveTo(menuCube, hashtable5);
+                         Hashtable menuArgs = new Hashtable();
+                         menuArgs.Add("x", -0.09f);
+                         menuArgs.Add("y", 6.1f);
+                         menuArgs.Add("z", -1.16f);
+                         menuArgs.Add("time", 1.1f);
+                         menuArgs.Add("easeType", "easeOutExpo");
+                         iTween.MoveTo(this.Menu, menuArgs);
                     }
                     else
                     {
-                         GameObject menuCube = this.Menu;
-                         Hashtable hashtable6 = new Hashtable();
-                         hashtable6.Add("x", -0.09f);
-                         hashtable6.Add("y", 0.88f);
-                         hashtable6.Add("z", -1.16f);
-                         hashtable6.Add("time", 2);
-                         hashtable6.Add("easeType", "easeOutElastic");
-                         iTween.MoveTo(menuCube, hashtable6);
+                         Hashtable menuArgs = new Hashtable();
+                         menuArgs.Add("x", -0.09f);
+                         menuArgs.Add("y", 0.88f);
+                         menuArgs.Add("z", -1.16f);
+                         menuArgs.Add("time", 2);
+                         menuArgs.Add("easeType", "easeOutElastic");
+                         iTween.MoveTo(this.Menu, menuArgs);
                     }
                     this.menu = !this.menu;
                }
@@ -484,25 +475,23 @@ public class ControlGPS_ograniczony : MonoBehaviour
                               {
                                    if (this.menu)
                                    {
-                                        GameObject menuCube = this.Menu;
-                                        Hashtable hashtable7 = new Hashtable();
-                                        hashtable7.Add("x", -0.09f);
-                                        hashtable7.Add("y", 6.1f);
-                                        hashtable7.Add("z", -1.16f);
-                                        hashtable7.Add("time", 1.1f);
-                                        hashtable7.Add("easeType", "easeOutExpo");
-                                        iTween.MoveTo(menuCube, hashtable7);
+                                        Hashtable menuArgs = new Hashtable();
+                                        menuArgs.Add("x", -0.09f);
+                                        menuArgs.Add("y", 6.1f);
+                                        menuArgs.Add("z", -1.16f);
+                                        menuArgs.Add("time", 1.1f);
+                                        menuArgs.Add("easeType", "easeOutExpo");
+                                        iTween.MoveTo(this.Menu, menuArgs);
                                    }
                                    else
                                    {
-                                        GameObject menuCube = this.Menu;
-                                        Hashtable hashtable8 = new Hashtable();
-                                        hashtable8.Add("x", -0.09f);
-                                        hashtable8.Add("y", 0.88f);
-                                        hashtable8.Add("z", -1.16f);
-                                        hashtable8.Add("time", 2);
-                                        hashtable8.Add("easeType", "easeOutElastic");
-                                        iTween.MoveTo(menuCube, hashtable8);
+                                        Hashtable menuArgs = new Hashtable();
+                                        menuArgs.Add("x", -0.09f);
+                                        menuArgs.Add("y", 0.88f);
+                                        menuArgs.Add("z", -1.16f);
+                                        menuArgs.Add("time", 2);
+                                        menuArgs.Add("easeType", "easeOutElastic");
+                                        iTween.MoveTo(this.Menu, menuArgs);
                                    }
                                    this.menu = !this.menu;
                               }
@@ -530,14 +519,13 @@ public class ControlGPS_ograniczony : MonoBehaviour
                               {
                                    if (raycastHit.collider.name == "Nie Cube")
                                    {
-                                        GameObject confirmCube = this.Confirm;
-                                        Hashtable hashtable9 = new Hashtable();
-                                        hashtable9.Add("x", -0.09f);
-                                        hashtable9.Add("y", -2.9f);
-                                        hashtable9.Add("z", -1.16f);
-                                        hashtable9.Add("time", 1);
-                                        hashtable9.Add("easeType", "easeOutExpo");
-                                        iTween.MoveTo(confirmCube, hashtable9);
+                                        Hashtable confirmArgs = new Hashtable();
+                                        confirmArgs.Add("x", -0.09f);
+                                        confirmArgs.Add("y", -2.9f);
+                                        confirmArgs.Add("z", -1.16f);
+                                        confirmArgs.Add("time", 1);
+                                        confirmArgs.Add("easeType", "easeOutExpo");
+                                        iTween.MoveTo(this.Confirm, confirmArgs);
                                         this.confirm = false;
                                         // Cancelling clears web so the next Yes means exit again.
                                         if (this.web)
@@ -577,14 +565,13 @@ public class ControlGPS_ograniczony : MonoBehaviour
                                                   // webpage" prompt. It reuses slot 0, which otherwise
                                                   // shows the exit prompt.
                                                   this.languageTextHolder[0].text = this.words[this.languageTextHolder.Length + (this.words.Length / this.langCount) * this.language];
-                                                  GameObject confirmCube = this.Confirm;
-                                                  Hashtable hashtable10 = new Hashtable();
-                                                  hashtable10.Add("x", -0.09f);
-                                                  hashtable10.Add("y", 0.88f);
-                                                  hashtable10.Add("z", -1.16f);
-                                                  hashtable10.Add("time", 2);
-                                                  hashtable10.Add("easeType", "easeOutElastic");
-                                                  iTween.MoveTo(confirmCube, hashtable10);
+                                                  Hashtable confirmArgs = new Hashtable();
+                                                  confirmArgs.Add("x", -0.09f);
+                                                  confirmArgs.Add("y", 0.88f);
+                                                  confirmArgs.Add("z", -1.16f);
+                                                  confirmArgs.Add("time", 2);
+                                                  confirmArgs.Add("easeType", "easeOutElastic");
+                                                  iTween.MoveTo(this.Confirm, confirmArgs);
                                              }
                                              else
                                              {
@@ -671,20 +658,18 @@ public class ControlGPS_ograniczony : MonoBehaviour
                                                                       {
                                                                            if (raycastHit.collider.name == "Color Cube")
                                                                            {
-                                                                                GameObject menuCube = this.Menu;
-                                                                                Hashtable hashtable11 = new Hashtable();
-                                                                                hashtable11.Add("x", -0.09f);
-                                                                                hashtable11.Add("y", 6.1f);
-                                                                                hashtable11.Add("z", -1.16f);
-                                                                                hashtable11.Add("time", 1.1f);
-                                                                                hashtable11.Add("easeType", "easeOutExpo");
-                                                                                iTween.MoveTo(menuCube, hashtable11);
-                                                                                GameObject pickerPivot = this.Picker;
-                                                                                Hashtable hashtable12 = new Hashtable();
-                                                                                hashtable12.Add("position", new Vector3(1, 3.2f, -4));
-                                                                                hashtable12.Add("time", 2);
-                                                                                hashtable12.Add("easeType", "easeOutElastic");
-                                                                                iTween.MoveTo(pickerPivot, hashtable12);
+                                                                                Hashtable menuArgs = new Hashtable();
+                                                                                menuArgs.Add("x", -0.09f);
+                                                                                menuArgs.Add("y", 6.1f);
+                                                                                menuArgs.Add("z", -1.16f);
+                                                                                menuArgs.Add("time", 1.1f);
+                                                                                menuArgs.Add("easeType", "easeOutExpo");
+                                                                                iTween.MoveTo(this.Menu, menuArgs);
+                                                                                Hashtable pickerArgs = new Hashtable();
+                                                                                pickerArgs.Add("position", new Vector3(1, 3.2f, -4));
+                                                                                pickerArgs.Add("time", 2);
+                                                                                pickerArgs.Add("easeType", "easeOutElastic");
+                                                                                iTween.MoveTo(this.Picker, pickerArgs);
                                                                                 this.picker = true;
                                                                                 this.menu = false;
                                                                            }
@@ -692,12 +677,11 @@ public class ControlGPS_ograniczony : MonoBehaviour
                                                                            {
                                                                                 if (raycastHit.collider.name == "OK Cube")
                                                                                 {
-                                                                                     GameObject pickerPivot = this.Picker;
-                                                                                     Hashtable hashtable13 = new Hashtable();
-                                                                                     hashtable13.Add("position", new Vector3(1, 5.5f, -4));
-                                                                                     hashtable13.Add("time", 0.5f);
-                                                                                     hashtable13.Add("easeType", "easeOutExpo");
-                                                                                     iTween.MoveTo(pickerPivot, hashtable13);
+                                                                                     Hashtable pickerArgs = new Hashtable();
+                                                                                     pickerArgs.Add("position", new Vector3(1, 5.5f, -4));
+                                                                                     pickerArgs.Add("time", 0.5f);
+                                                                                     pickerArgs.Add("easeType", "easeOutExpo");
+                                                                                     iTween.MoveTo(this.Picker, pickerArgs);
                                                                                      this.picker = false;
                                                                                 }
                                                                            }

@@ -169,10 +169,8 @@ public class ControlGPS : MonoBehaviour
 		if (SystemInfo.supportsAccelerometer)
 		{
 			Bend = GameObject.Find("Bend Pivot");
-			GameObject bendAngle = null;
-			bendAngle = GameObject.Find("Bend Angle");
+			GameObject bendAngle = GameObject.Find("Bend Angle");
 			bendAngle.transform.localScale = Vector3.zero;
-			GameObject bendTarget = bendAngle;
 			Hash bendArgs = new Hash();
 			bendArgs.Add("x", 0.15f);
 			bendArgs.Add("y", 0.15f);
@@ -180,7 +178,7 @@ public class ControlGPS : MonoBehaviour
 			bendArgs.Add("time", 2);
 			bendArgs.Add("delay", 3);
 			bendArgs.Add("easeType", "easeOutElastic");
-			iTween.ScaleTo(bendTarget, bendArgs);
+			iTween.ScaleTo(bendAngle, bendArgs);
 			TextHolder[3].text = "0°";
 		}
 		Compass = GameObject.Find("Compass Pivot");
@@ -242,51 +240,47 @@ public class ControlGPS : MonoBehaviour
 		{
 			if (menu)
 			{
-				GameObject menuTarget = Menu;
 				Hash menuArgs = new Hash();
 				menuArgs.Add("x", -0.09f);
 				menuArgs.Add("y", 6.1f);
 				menuArgs.Add("z", -1.16f);
 				menuArgs.Add("time", 1.1f);
 				menuArgs.Add("easeType", "easeOutExpo");
-				iTween.MoveTo(menuTarget, menuArgs);
+				iTween.MoveTo(Menu, menuArgs);
 				menu = false;
 			}
 			else if (picker)
 			{
-				GameObject pickerTarget = Picker;
 				Hash pickerArgs = new Hash();
 				pickerArgs.Add("position", new Vector3(1f, 5.5f, -4f));
 				pickerArgs.Add("time", 0.5f);
 				pickerArgs.Add("easeType", "easeOutExpo");
-				iTween.MoveTo(pickerTarget, pickerArgs);
+				iTween.MoveTo(Picker, pickerArgs);
 				picker = false;
 			}
 			else if (!confirm)
 			{
 				confirm = true;
-				GameObject confirmTarget = Confirm;
 				Hash confirmArgs = new Hash();
 				confirmArgs.Add("x", -0.09f);
 				confirmArgs.Add("y", 0.88f);
 				confirmArgs.Add("z", -1.16f);
 				confirmArgs.Add("time", 2);
 				confirmArgs.Add("easeType", "easeOutElastic");
-				iTween.MoveTo(confirmTarget, confirmArgs);
+				iTween.MoveTo(Confirm, confirmArgs);
 			}
 		}
 		// The menu key opens the menu only when no other panel is shown.
 		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Menu) && !menu && !confirm && !picker)
 		{
 			menu = true;
-			GameObject menuTarget = Menu;
 			Hash menuArgs = new Hash();
 			menuArgs.Add("x", -0.09f);
 			menuArgs.Add("y", 0.88f);
 			menuArgs.Add("z", -1.16f);
 			menuArgs.Add("time", 2);
 			menuArgs.Add("easeType", "easeOutElastic");
-			iTween.MoveTo(menuTarget, menuArgs);
+			iTween.MoveTo(Menu, menuArgs);
 		}
 		else if (Application.platform == RuntimePlatform.Android && Input.touchCount == 1)
 		{
@@ -367,14 +361,13 @@ public class ControlGPS : MonoBehaviour
 					}
 					else if (hitInfo.collider.name == "Nie Cube")
 					{
-						GameObject confirmTarget = Confirm;
 						Hash confirmArgs = new Hash();
 						confirmArgs.Add("x", -0.09f);
 						confirmArgs.Add("y", -2.9f);
 						confirmArgs.Add("z", -1.16f);
 						confirmArgs.Add("time", 1);
 						confirmArgs.Add("easeType", "easeOutExpo");
-						iTween.MoveTo(confirmTarget, confirmArgs);
+						iTween.MoveTo(Confirm, confirmArgs);
 						confirm = false;
 					}
 					else if (hitInfo.collider.name == "Jezyk Cube")
@@ -415,12 +408,11 @@ public class ControlGPS : MonoBehaviour
 						{
 						case 1:
 						{
-							GameObject hudsTarget = hudsPivot;
 							Hash hudsArgs = new Hash();
 							hudsArgs.Add("scale", new Vector3(-1f, 1f, 1f));
 							hudsArgs.Add("time", 2.2f);
 							hudsArgs.Add("easeType", "easeOutExpo");
-							iTween.ScaleTo(hudsTarget, hudsArgs);
+							iTween.ScaleTo(hudsPivot, hudsArgs);
 							hudsX = -1;
 							PlayerPrefs.SetInt("hudsX", -1);
 							PlayerPrefs.Save();
@@ -428,12 +420,11 @@ public class ControlGPS : MonoBehaviour
 						}
 						case -1:
 						{
-							GameObject hudsTarget = hudsPivot;
 							Hash hudsArgs = new Hash();
 							hudsArgs.Add("scale", new Vector3(1f, 1f, 1f));
 							hudsArgs.Add("time", 2.2f);
 							hudsArgs.Add("easeType", "easeOutExpo");
-							iTween.ScaleTo(hudsTarget, hudsArgs);
+							iTween.ScaleTo(hudsPivot, hudsArgs);
 							hudsX = 1;
 							PlayerPrefs.SetInt("hudsX", 1);
 							PlayerPrefs.Save();
@@ -464,31 +455,28 @@ public class ControlGPS : MonoBehaviour
 					{
 						// Opening the colour picker also slides the menu away, so only one panel
 						// is up.
-						GameObject menuTarget = Menu;
 						Hash menuArgs = new Hash();
 						menuArgs.Add("x", -0.09f);
 						menuArgs.Add("y", 6.1f);
 						menuArgs.Add("z", -1.16f);
 						menuArgs.Add("time", 1.1f);
 						menuArgs.Add("easeType", "easeOutExpo");
-						iTween.MoveTo(menuTarget, menuArgs);
-						GameObject pickerTarget = Picker;
+						iTween.MoveTo(Menu, menuArgs);
 						Hash pickerArgs = new Hash();
 						pickerArgs.Add("position", new Vector3(1f, 3.2f, -4f));
 						pickerArgs.Add("time", 2);
 						pickerArgs.Add("easeType", "easeOutElastic");
-						iTween.MoveTo(pickerTarget, pickerArgs);
+						iTween.MoveTo(Picker, pickerArgs);
 						picker = true;
 						menu = false;
 					}
 					else if (hitInfo.collider.name == "OK Cube")
 					{
-						GameObject pickerTarget = Picker;
 						Hash pickerArgs = new Hash();
 						pickerArgs.Add("position", new Vector3(1f, 5.5f, -4f));
 						pickerArgs.Add("time", 0.5f);
 						pickerArgs.Add("easeType", "easeOutExpo");
-						iTween.MoveTo(pickerTarget, pickerArgs);
+						iTween.MoveTo(Picker, pickerArgs);
 						picker = false;
 					}
 				}
@@ -654,7 +642,6 @@ public class ControlGPS : MonoBehaviour
 			if (first)
 			{
 				Input.compass.enabled = true;
-				GameObject compassTarget = compassParent;
 				Hash compassArgs = new Hash();
 				compassArgs.Add("x", 0.18f);
 				compassArgs.Add("y", 0.18f);
@@ -662,21 +649,19 @@ public class ControlGPS : MonoBehaviour
 				compassArgs.Add("time", 2);
 				compassArgs.Add("delay", 1);
 				compassArgs.Add("easeType", "easeOutElastic");
-				iTween.ScaleTo(compassTarget, compassArgs);
-				GameObject compassHudTarget = compassHUD;
+				iTween.ScaleTo(compassParent, compassArgs);
 				Hash compassHudArgs = new Hash();
 				compassHudArgs.Add("scale", new Vector3(2.36f, 2.36f, 2.36f));
 				compassHudArgs.Add("time", 2);
 				compassHudArgs.Add("delay", 1);
 				compassHudArgs.Add("easeType", "easeOutElastic");
-				iTween.ScaleTo(compassHudTarget, compassHudArgs);
-				GameObject altimeterTarget = altimeter;
+				iTween.ScaleTo(compassHUD, compassHudArgs);
 				Hash altimeterArgs = new Hash();
 				altimeterArgs.Add("scale", new Vector3(0.1f, 0.1f, 0.11f));
 				altimeterArgs.Add("time", 2);
 				altimeterArgs.Add("delay", 2);
 				altimeterArgs.Add("easeType", "easeOutElastic");
-				iTween.ScaleTo(altimeterTarget, altimeterArgs);
+				iTween.ScaleTo(altimeter, altimeterArgs);
 			}
 			float heading = default(float);
 			if (headType == 0)

@@ -195,10 +195,9 @@ public class ControlGPS_ograniczony : MonoBehaviour
           if (SystemInfo.supportsAccelerometer)
           {
                this.Bend = GameObject.Find("Bend Pivot");
-               GameObject item = null;
-               item = GameObject.Find("Bend Angle");
-               item.transform.localScale = Vector3.zero;
-               iTween.ScaleTo(item, (new Hashtable()
+               GameObject bendAngle = GameObject.Find("Bend Angle");
+               bendAngle.transform.localScale = Vector3.zero;
+               iTween.ScaleTo(bendAngle, (new Hashtable()
                {
                     {"x", 0.15f},
                     {"y", 0.15f},

@@ -28,17 +28,16 @@ public class Constrain_translate : MonoBehaviour
 
   public virtual void Update()
   {
-    bool cj = true;
     // Rotation set forces all three axis flags on, and clearing any axis flag clears Rotation, so
     // the master flag reflects all axes only.
-    if (Rotation == cj)
+    if (Rotation)
     {
       RotX = true;
       RotY = true;
       RotZ = true;
     }
     if (!RotX || !RotY || !RotZ) Rotation = false;
-    if (RotX == cj)
+    if (RotX)
     {
       // Copies raw quaternion components one at a time, not angles; a partial copy gives a
       // non-normalized quaternion that Unity normalizes on assignment.
@@ -47,14 +46,14 @@ public class Constrain_translate : MonoBehaviour
       _rot_.x = _value_;
       transform.localRotation = _rot_;
     }
-    if (RotY == cj)
+    if (RotY)
     {
       var _value_ = target.rotation.y;
       var _rot_ = transform.localRotation;
       _rot_.y = _value_;
       transform.localRotation = _rot_;
     }
-    if (RotZ == cj)
+    if (RotZ)
     {
       var _value_ = target.rotation.z;
       var _rot_ = transform.localRotation;
@@ -62,16 +61,16 @@ public class Constrain_translate : MonoBehaviour
       transform.localRotation = _rot_;
     }
     // With all three axes on, w is copied too, at once, so the rotation is the target's.
-    if (RotX == cj && RotY == cj && RotZ == cj) transform.localRotation = target.rotation;
+    if (RotX && RotY && RotZ) transform.localRotation = target.rotation;
     // Position and its axis flags follow the same master rule as Rotation.
-    if (Position == cj)
+    if (Position)
     {
       PosX = true;
       PosY = true;
       PosZ = true;
     }
     if (!PosX || !PosY || !PosZ) Position = false;
-    if (PosX == cj)
+    if (PosX)
     {
       // The target's local position is written into this object's world position, so both match
       // only when the target's parent sits at the origin without rotation or scale.
@@ -80,14 +79,14 @@ public class Constrain_translate : MonoBehaviour
       _pos_.x = _value_;
       transform.position = _pos_;
     }
-    if (PosY == cj)
+    if (PosY)
     {
       var _value_ = target.localPosition.y;
       var _pos_ = transform.position;
       _pos_.y = _value_;
       transform.position = _pos_;
     }
-    if (PosZ == cj)
+    if (PosZ)
     {
       var _value_ = target.localPosition.z;
       var _pos_ = transform.position;

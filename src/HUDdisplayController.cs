@@ -28,7 +28,7 @@ public class HUDdisplayController : MonoBehaviour
     {
       for (var i = 0; i < objects.Length; i++)
       {
-        object c = null;
+        float y;
         if (!(currentSpd <= Data.d))
         {
           // Speed eases toward Data.d once per frame, on the first element, so every element in
@@ -36,8 +36,8 @@ public class HUDdisplayController : MonoBehaviour
           if (i == 0) currentSpd -= Time.deltaTime * (currentSpd - Data.d);
           // Tape scrolls at a tenth of the speed gap per second; a gap of 20 moves it 2 units per
           // second.
-          c = objects[i].transform.localPosition.y - Time.deltaTime * ((currentSpd - Data.d) / 10f);
-          objects[i].transform.localPosition = new Vector3(0f, (float) c, 0f);
+          y = objects[i].transform.localPosition.y - Time.deltaTime * ((currentSpd - Data.d) / 10f);
+          objects[i].transform.localPosition = new Vector3(0f, y, 0f);
           // Below -8 the element wraps to one unit above its next neighbour (the last one to above
           // the first), keeping the tape continuous as a loop.
           if (!(objects[i].transform.localPosition.y >= -8))
@@ -68,8 +68,8 @@ public class HUDdisplayController : MonoBehaviour
         else if (!(currentSpd >= Data.d))
         {
           if (i == 0) currentSpd += Time.deltaTime * (Data.d - currentSpd);
-          c = objects[i].transform.localPosition.y + Time.deltaTime * ((Data.d - currentSpd) / 10f);
-          objects[i].transform.localPosition = new Vector3(0f, (float) c, 0f);
+          y = objects[i].transform.localPosition.y + Time.deltaTime * ((Data.d - currentSpd) / 10f);
+          objects[i].transform.localPosition = new Vector3(0f, y, 0f);
           // Above 7 the element wraps to one unit below its previous neighbour, the first one to
           // below the last.
           if (!(objects[i].transform.localPosition.y <= 7))

@@ -9,9 +9,9 @@ public class LatLong_js : MonoBehaviour
   public float mylatitude;
   public float mylongitude;
   private ControlGPS Data;
-  private object xPos;
-  private object zPos;
-  private object yPos;
+  private float xPos;
+  private float zPos;
+  private float yPos;
 
   public LatLong_js()
   {
@@ -38,9 +38,9 @@ public class LatLong_js : MonoBehaviour
     zPos = myradius * Mathf.Sin(mylatitude) * Mathf.Sin(mylongitude);
     yPos = myradius * Mathf.Cos(mylatitude);
     myobject.localPosition = new Vector3(
-      (float) xPos, 
-      (float) yPos, 
-      (float) zPos
+      xPos,
+      yPos,
+      zPos
     );
   }
 

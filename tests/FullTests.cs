@@ -7,7 +7,7 @@ public class FullTests : Play
   public FullTests() => Load("full");
 
   [Fact]
-  public void F1_SpeedIsTheDistanceBetweenFixesOverTheirGapAndEasesIn()
+  public void SpeedIsTheDistanceBetweenFixesOverTheirGapAndEasesIn()
   {
     Do("wait 1", "fix 0 0 1000", "wait 1", "fix 0.001 0 1000", "wait 0.5");
     // 0.001 degrees of latitude are 111.2 m at 1 km up; in 1 s that is 400.4 km/h.
@@ -19,7 +19,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F4_LeanTurnsBendPivotAndShowsItsSize()
+  public void LeanTurnsBendPivotAndShowsItsSize()
   {
     Do("tilt 0.2", "wait 3");
     Assert.Equal(18f, At("Bend Pivot").localEulerAngles.y, 0.1f);
@@ -30,7 +30,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F5_StopwatchGoesOnFromAPause()
+  public void StopwatchGoesOnFromAPause()
   {
     Do("swipe Stoper 10 0", "wait 1", "pause", "wait 2", "resume", "wait 1");
     // Coming back adds the 2 s away to the count of 1 s, and it goes on a second a second.
@@ -38,7 +38,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F6_UnitSwipesStepAndWrapBothWays()
+  public void UnitSwipesStepAndWrapBothWays()
   {
     Do("wait 0.1");
     Assert.Equal("km/h", Text("Unit"));
@@ -51,7 +51,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F7_LanguageTogglesTheLabelsClockAndPosition()
+  public void LanguageTogglesTheLabelsClockAndPosition()
   {
     Do("key Menu", "wait 2.5", "tap Jezyk Cube");
     Assert.Equal(("Exit?", "Settings"), (Text("Question"), Text("Settings")));
@@ -63,7 +63,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F8_ClockShowsWeekdayTimeWithABlinkingColonAndDate()
+  public void ClockShowsWeekdayTimeWithABlinkingColonAndDate()
   {
     Do("key Menu", "wait 2.5", "tap Jezyk Cube");
     var clock = Regex.Match(Text("Clock"), @"^(\w+), \d\d:\d\d([: ])(\d\d)\n(\d+) (\w+) (\d{4})$");
@@ -74,14 +74,14 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F9_PositionShowsTheLastFix()
+  public void PositionShowsTheLastFix()
   {
     Do("wait 1", "fix 52.25 -21.5 0", "wait 0.1");
     Assert.Equal("Szer: 52.25\nDł: -21.5", Text("Position"));
   }
 
   [Fact]
-  public void F10_ClimbAndAccelerationRefreshOnceASecond()
+  public void ClimbAndAccelerationRefreshOnceASecond()
   {
     Do("wait 1", "fix 0 0 0", "wait 1.5", "fix 0.0001 0 10", "wait 0.2");
     Assert.Equal("0 m/s", Text("Climb"));
@@ -91,7 +91,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F11_HudCubeMirrorsHudsPivotWithAnAnimation()
+  public void HudCubeMirrorsHudsPivotWithAnAnimation()
   {
     Do("key Menu", "wait 2.5", "tap HUD Cube");
     Assert.InRange(At("Huds Pivot").localScale.x, -0.99f, 0.99f);
@@ -101,7 +101,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F13_GaugesGrowInWithGpsAndTheLeanGaugeAfter3s()
+  public void GaugesGrowInWithGpsAndTheLeanGaugeAfter3s()
   {
     Do("wait 2.9");
     Assert.Equal(Vector3.zero, At("Bend Angle").localScale);
@@ -110,7 +110,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F14_SpeedTapeScrollsTowardTheSpeedAndRelabels()
+  public void SpeedTapeScrollsTowardTheSpeedAndRelabels()
   {
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 1");
     // Rising marks that pass 7 wrap to one unit below the lowest, so the tape stays whole.
@@ -122,7 +122,7 @@ public class FullTests : Play
   }
 
   [Fact]
-  public void F15_GlobeMarkerSitsAtTheFixOnARadius5Sphere()
+  public void GlobeMarkerSitsAtTheFixOnARadius5Sphere()
   {
     Do("wait 1", "fix 52 21 0", "wait 0.1");
     var marker = At("Marker").localPosition;

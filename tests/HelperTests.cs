@@ -8,7 +8,7 @@ public class HelperTests : Play
   static T On<T>(string name) where T : Component => (T)Scene.objects[name].GetComponent(typeof(T));
 
   [Fact]
-  public void H1_ConstrainTranslateCopiesRotationAndLocalPositionAsItsFlagsSay()
+  public void ConstrainTranslateCopiesRotationAndLocalPositionAsItsFlagsSay()
   {
     Do("heading 90 100", "wait 4");
     Assert.Equal(100f, At("Compass Copy").eulerAngles.y, 0.01f);
@@ -28,7 +28,7 @@ public class HelperTests : Play
   }
 
   [Fact]
-  public void H2_FollowTransformFollowsAndFacesAwayFromItsRotationTarget()
+  public void FollowTransformFollowsAndFacesAwayFromItsRotationTarget()
   {
     Do("tilt 0.2", "wait 3");
     Assert.Equal((-3.5f, -1f, 18f), (At("Lean HUD").position.x, At("Lean HUD").position.y, (float)Math.Round(At("Lean HUD").eulerAngles.y, 2)));
@@ -47,7 +47,7 @@ public class HelperTests : Play
   }
 
   [Fact]
-  public void H3_MirrorRotationNegatesTheTargetsAngleAndAddsTheOffset()
+  public void MirrorRotationNegatesTheTargetsAngleAndAddsTheOffset()
   {
     On<MirrorRotation>("CompassHUD").offset = new Vector3(0f, 10f, 0f);
     Do("heading 90 100", "wait 4");

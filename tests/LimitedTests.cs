@@ -13,7 +13,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L1_SpeedIsHeldAtZeroFor5sAndCappedAt20()
+  public void SpeedIsHeldAtZeroFor5sAndCappedAt20()
   {
     Do("wait 1", "fix 0 0 0", "wait 1", "fix 0.001 0 0", "wait 2");
     // 400 km/h, capped at 5.5555553 m/s in km/h.
@@ -23,7 +23,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L4_TapOnBendAngleStoresThePresentTiltAsZero()
+  public void TapOnBendAngleStoresThePresentTiltAsZero()
   {
     Do("tilt 0.2", "wait 5");
     Assert.Equal("18°", Text("Lean"));
@@ -34,7 +34,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L6_UnitsStepWithSwipesAndAltimeterTaps()
+  public void UnitsStepWithSwipesAndAltimeterTaps()
   {
     Do("wait 4", "swipe SI 0 10");
     Assert.Equal("ft/s", Text("Unit"));
@@ -45,7 +45,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L7_JezykCubeCyclesSixLanguages()
+  public void JezykCubeCyclesSixLanguages()
   {
     Do("wait 0.1");
     Assert.Equal(("EN", "Exit?"), (Text("Language"), Text("Question")));
@@ -59,7 +59,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L8_ClockFollowsTheLanguageAndKoreanPutsTheDateAfterTheTime()
+  public void ClockFollowsTheLanguageAndKoreanPutsTheDateAfterTheTime()
   {
     Do("tap Opt", "wait 2.5", "tap Jezyk Cube");
     var now = DateTime.Now;
@@ -71,7 +71,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L9_HudCubeMirrorsLandAtOnceAndTheStartSlidesItIn()
+  public void HudCubeMirrorsLandAtOnceAndTheStartSlidesItIn()
   {
     var shade = (MeshRenderer)Scene.objects["HUD Shade"].GetComponent(typeof(MeshRenderer));
     Do("wait 2.5", "tap Opt", "wait 2.5", "tap HUD Cube");
@@ -85,7 +85,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L10_OptAndTheMenuKeyToggleTheMenu()
+  public void OptAndTheMenuKeyToggleTheMenu()
   {
     Do("wait 0.1", "tap Opt", "wait 2.5");
     Assert.Equal(0.88f, At("Menu Cube").position.y, 0.001f);
@@ -98,7 +98,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L11_HelpShowsOnInfoAndBlocksSwipesTillHelpOrBack()
+  public void HelpShowsOnInfoAndBlocksSwipesTillHelpOrBack()
   {
     Do("wait 0.1", "tap Info", "swipe SI 0 10");
     Assert.Equal((true, "km/h"), (Scene.objects["Help"].activeSelf, Text("Unit")));
@@ -109,7 +109,7 @@ public class LimitedTests : Play
   }
 
   [Fact]
-  public void L12_LogoSmallAsksToOpenTheWebpageAndYesOpensItAndQuits()
+  public void LogoSmallAsksToOpenTheWebpageAndYesOpensItAndQuits()
   {
     Do("wait 0.1", "tap LogoSmall", "wait 2.5");
     Assert.Equal("Open webpage?", Text("Question"));

@@ -10,7 +10,7 @@ public class RuleTests : Play
   [Theory]
   [InlineData("full", "swipe SI 0 10")]
   [InlineData("limited", "tap AltimeterBG")]
-  public void F2_L2_AltitudeEasesToTheFixInMetresOrFeet(string variant, string nextUnit)
+  public void AltitudeEasesToTheFixInMetresOrFeet(string variant, string nextUnit)
   {
     Load(variant);
     Do("wait 1", "fix 0 0 100", "wait 10");
@@ -25,7 +25,7 @@ public class RuleTests : Play
   [Theory]
   [InlineData("full")]
   [InlineData("limited")]
-  public void F3_L3_HeadingFollowsTheTrueOrTheMagneticNorth(string variant)
+  public void HeadingFollowsTheTrueOrTheMagneticNorth(string variant)
   {
     Load(variant);
     Do("heading 90 100", "wait 4");
@@ -38,7 +38,7 @@ public class RuleTests : Play
   [Theory]
   [InlineData("full")]
   [InlineData("limited")]
-  public void F5_L5_StopwatchCountsSecondsAndRightSwipesStartAndStopIt(string variant)
+  public void StopwatchCountsSecondsAndRightSwipesStartAndStopIt(string variant)
   {
     Load(variant);
     // A pause while it is stopped changes nothing.
@@ -52,7 +52,7 @@ public class RuleTests : Play
   [Theory]
   [InlineData("full")]
   [InlineData("limited")]
-  public void F12_L10_PickerAndExitQuestionOpenCloseAndYesQuits(string variant)
+  public void PickerAndExitQuestionOpenCloseAndYesQuits(string variant)
   {
     Load(variant);
     Do("wait 0.1", "key Menu", "wait 2.5");
